@@ -1,0 +1,110 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Paint choices of one car, cycled through by index; each choice sets the body material and turns
+/// on its extra objects.
+/// </summary>
+public class ChangeCarpaint : MonoBehaviour, IItemsContainer
+{
+    public GameObject[] gfxObject_carpaint;
+
+    public GameObject[] gfxExtraObjects;
+
+    public int meshMaterialId;
+
+    public List<CarPaint> carPaints = new List<CarPaint>();
+
+    public int currentId;
+
+    public ChangeCarpaint()
+    {
+    }
+
+    public void Awake()
+    {
+        // Sorting in Awake puts currentId in sorted order before Load runs.
+        this.carPaints.Sort();
+    }
+
+    public PlayerItem GetPlayerItem()
+    {
+        return this.carPaints[this.currentId];
+    }
+
+    public void Load()
+    {
+        // If the saved id matches no paint, currentId keeps its previous value.
+        int num = this.carPaints[0].Load();
+        int num1 = 0;
+        foreach (CarPaint carPaint in this.carPaints)
+        {
+            carPaint.LoadPossesion();
+        }
+        foreach (CarPaint carPaint1 in this.carPaints)
+        {
+            if (carPaint1.id_prefs != num)
+            {
+                num1++;
+            }
+            else
+            {
+                this.currentId = num1;
+                break;
+            }
+        }
+        this.SetMaterial();
+    }
+
+    public void Next()
+    {
+        ChangeCarpaint currentId = this;
+        currentId.currentId = currentId.currentId + 1;
+        ChangeCarpaint changeCarpaint = this;
+        // Wraps around: on the last paint, Next goes to 0.
+        changeCarpaint.currentId = changeCarpaint.currentId % this.carPaints.Count;
+        this.SetMaterial();
+        this.Save();
+    }
+
+    public void Previous()
+    {
+        ChangeCarpaint count = this;
+        count.currentId = count.currentId - 1;
+        ChangeCarpaint changeCarpaint = this;
+        // Adding Count first keeps the index from going negative.
+        changeCarpaint.currentId = (changeCarpaint.carPaints.Count + this.currentId) % this.carPaints.Count;
+        this.SetMaterial();
+        this.Save();
+    }
+
+    public void Save()
+    {
+        this.carPaints[this.currentId].Save();
+    }
+
+    private void Start()
+    {
+    }
+
+    private void SetMaterial()
+    {
+        foreach (GameObject gameObject in this.gfxObject_carpaint)
+        {
+            gameObject.renderer.material = this.carPaints[this.currentId].material;
+        }
+        // All extra objects are hidden first, so only the extras of the chosen paint stay visible.
+        GameObject[] gfxExtraObjects = this.gfxExtraObjects;
+        for (int j = 0; j < gfxExtraObjects.Length; j++)
+        {
+            gfxExtraObjects[j].SetActive(false);
+        }
+        foreach (GameObject extraObject in this.carPaints[this.currentId].extraObjects)
+        {
+            extraObject.SetActive(true);
+            // The extras use the same material as the body.
+            extraObject.renderer.material = this.carPaints[this.currentId].material;
+        }
+    }
+}

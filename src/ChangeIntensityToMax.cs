@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Sets the material color once at start, to a grey from blackness or to a given color.
+/// </summary>
+public class ChangeIntensityToMax : MonoBehaviour
+{
+    public Color color;
+
+    public bool tint;
+
+    public bool colorChange;
+
+    public float blackness;
+
+    public float alpha = 1f;
+
+    public ChangeIntensityToMax()
+    {
+    }
+
+    private void Start()
+    {
+        string str = "_Color";
+        if (this.tint)
+        {
+            str = "_TintColor";
+        }
+        if (!this.colorChange)
+        {
+            // Blackness 0.25 gives grey (0.75, 0.75, 0.75) with the set alpha.
+            base.renderer.material.SetColor(str, new Color(1f - this.blackness, 1f - this.blackness, 1f - this.blackness, this.alpha));
+        }
+        else
+        {
+            base.renderer.material.SetColor(str, this.color);
+        }
+    }
+
+    private void Update()
+    {
+    }
+}

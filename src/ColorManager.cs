@@ -1,0 +1,34 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds shared GUI colors; the ambient light is set from it at start.
+/// </summary>
+[ExecuteInEditMode]
+public class ColorManager : SingletonBehaviour<ColorManager>
+{
+    public Color tittle;
+
+    public Color activeBorderColor;
+
+    public Color inactiveBorderColor;
+
+    public Color fingerPrint0;
+
+    public Color fingerPrintTutorial_tip;
+
+    public Color fingerPrintTutorial_default;
+
+    public Color Ambient;
+
+    public bool AmbientOn;
+
+    public ColorManager()
+    {
+    }
+
+    private void Start()
+    {
+        // The ambient is set even when AmbientOn is false.
+        RenderSettings.ambientLight = this.Ambient;
+    }
+}

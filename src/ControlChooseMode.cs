@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Toggles between tilt and button steering and shows the mode in use.
+/// </summary>
+public class ControlChooseMode : MenuButton
+{
+    public ControlChooseMode()
+    {
+    }
+
+    private void OnEnable()
+    {
+        this.SetMode();
+    }
+
+    public override void OnTouch()
+    {
+        // Any mode other than buttons becomes buttons; buttons becomes tilt.
+        if (TouchSteering.controlType != ControlType.BUTTONS)
+        {
+            TouchSteering.controlType = ControlType.BUTTONS;
+        }
+        else
+        {
+            TouchSteering.controlType = ControlType.ACCEL;
+        }
+        this.SetMode();
+    }
+
+    private void SetMode()
+    {
+        string str = "CONTROL: ";
+        if (TouchSteering.controlType == ControlType.ACCEL)
+        {
+            str = string.Concat(str, "standard tilt");
+        }
+        if (TouchSteering.controlType == ControlType.BUTTONS)
+        {
+            str = string.Concat(str, "buttons");
+        }
+        base.GetComponent<TextMesh>().text = str;
+    }
+}

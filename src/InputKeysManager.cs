@@ -1,0 +1,48 @@
+using UnityEngine;
+
+/// <summary>
+/// Maps the Escape key (Android back) to pause, a back button or the main menu.
+/// </summary>
+public class InputKeysManager : SingletonBehaviour<InputKeysManager>
+{
+    public static MenuButton backButton;
+    float lockTime = 0;
+    // Update is called once per frame
+    void Update()
+    {
+        lockTime -= Time.deltaTime;
+        if (lockTime < 0 && Input.GetKey(KeyCode.Escape))
+        {
+
+            // Ignored during loading screens so navigation never interrupts a load.
+            if (MainMenuManager.IsInLoadingScreen)
+                return;
+            
+            // 0.25 s lock so one held press does not toggle twice.
+            lockTime = 0.25f;
+            if (SingletonBehaviour<GameplayManager>.instance.gameplayOn)
+            {
+                SingletonBehaviour<GameplayManager>.instance.PauseSwitch();
+            }
+            else if (SingletonBehaviour<ExtraNotification>.Instance.hide)
+            {
+
+                if (backButton == null)
+                {
+                    // Off the main menu, back goes to it; on the main menu it calls
+                    // ExtraNotification.Pause.
+                    if(!MainMenuManager.IsInMainMenu)
+                    SingletonBehaviour<MainMenuManager>.instance.LoadMainMenu();
+                    else
+                    {
+                        SingletonBehaviour<ExtraNotification>.Instance.Pause();
+                    }
+                }
+                else
+                {
+                    backButton.OnTouch();
+                }
+            }
+        }
+    }
+}

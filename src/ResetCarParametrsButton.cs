@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ResetCarParametrsButton : MenuButton {
+
+	public override void OnTouch ()
+	{
+		CurrentCar.car.ResetStats();
+	}
+}

@@ -1,0 +1,26 @@
+using System.Collections.Generic;
+
+namespace Stuff.ExtensionMethods
+{
+	public static class DictionaryExtensions
+	{
+		/// <summary>
+		/// Existing keys win: duplicates in collection are skipped, not overwritten. A null
+		/// collection adds nothing.
+		/// </summary>
+		public static void AddRange<T, S>(this Dictionary<T, S> source, Dictionary<T, S> collection)
+		{
+			if (collection == null)
+			{
+				return;
+			}
+			foreach (var current in collection)
+			{
+				if (!source.ContainsKey(current.Key))
+				{
+					source.Add(current.Key, current.Value);
+				}
+			}
+		}
+	}
+}
