@@ -38,7 +38,7 @@ public class Cash_or_Bullet_Text : MonoBehaviour
     private void Awake()
     {
         this.SetIconString();
-        if (this.type == ItemAmountType.Cash)
+        if (this.type == ItemAmountType.AVAILABLE)
         {
             // Only cash labels listen for menu updates; other labels change only through
             // UpdateSelf.
@@ -86,7 +86,7 @@ public class Cash_or_Bullet_Text : MonoBehaviour
         {
             // Bullet-time amounts get an "s" suffix.
             string str = (this.bullet_time ? "s" : string.Empty);
-            if (this.type == ItemAmountType.Cash)
+            if (this.type == ItemAmountType.AVAILABLE)
             {
                 this.text.text = string.Concat(this.prefix, " ", Score.cash.ToString(), " ", this.icon, this.afix);
             }

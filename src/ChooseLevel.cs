@@ -87,7 +87,7 @@ public class ChooseLevel : MonoBehaviour, IDelegateForButton
         this.number.gameObject.SetActive(this.level.Available);
         this.leaderBoardText.level = this.level;
         // The leaderboard shows only for levels that are available in Arcade mode.
-        if (!this.level.Available || SingletonBehaviour<GameplayManager>.Instance.type != GameplayType.Arcade)
+        if (!this.level.Available || SingletonBehaviour<GameplayManager>.Instance.type != GameplayManager.GameplayMode.TIME_ATACK)
         {
             this.leaderBoardText.gameObject.SetActive(false);
             return;

@@ -31,7 +31,7 @@ public class GameplayScoreText : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
     {
-        if (type == GameplayScoreTextType.SCORE)
+        if (type == GameplayScoreTextType.DRIFT)
         text.text = ((int)GameplayScore.driftScore).ToString();
 
         if (type == GameplayScoreTextType.SPIN)

@@ -25,7 +25,7 @@ public class GamplayStaticScoreText : MenuObjectListener
 
     public override void OnShow()
     {
-        if (type == GameplayScoreTextType.SCORE)
+        if (type == GameplayScoreTextType.DRIFT)
             GetComponent<TextMesh>().text = (GameplayScore.driftScore).ToString("F0");
 
         if (type == GameplayScoreTextType.SPIN)

@@ -1,19 +1,5 @@
 using UnityEngine;
 
-public enum LeaderBoardTextType
-{
-	SPECIFIED,
-	CURRENT,
-	NEW,
-	DEAL,
-	RECORD,
-	FIRST_STAR,
-	SECOND_STAR,
-	THIRD_STAR,
-	FIRST_REWARD,
-	SECOND_REWARD,
-	THIRD_REWARD
-}
 /// <summary>
 /// Drives a RecountText toward a leaderboard-derived number each time the object is enabled; the
 /// RECORD case sets nothing.

@@ -123,7 +123,7 @@ public class Level : MonoBehaviour,System.IComparable<Level>
 				return false;
 			// In MAIN every unlocked season's level is available; other modes also need
 			// AvailableFreeRide.
-			if (GameplayManager.Instance.type == GameplayVariation.MAIN)
+			if (GameplayManager.Instance.type == GameplayManager.GameplayMode.TIME_ATACK)
 				return true;
 			return season.AvailableFreeRide;
 		}

@@ -8,12 +8,12 @@ public class LineHud : MonoBehaviour {
 	public GameObject Attractor;
 	// Use this for initialization
 	void Start () {
-		Stuff.TransformUtilities.ResetTransform(this.gameObject);
+		Stuff.TransformUtilities.ResetTransform(this.gameObject, true);
 	}
 	
 	// Update is called once per frame
 	void Update () {
-		Stuff.TransformUtilities.ResetTransform(this.gameObject);
+		Stuff.TransformUtilities.ResetTransform(this.gameObject, true);
 		// The first 3 units of distance are left uncovered; closer than 3 the length is 0.
 		float distance = -3 + Vector3.Distance (Attractor.transform.position, this.transform.position);
 		if (distance < 0)

@@ -17,7 +17,7 @@ public class LoadingBar : MonoBehaviour {
         Quaternion qRot = Quaternion.Euler(0, 0, Time.time * rotateSpeed);
         Matrix4x4 m4Y = Matrix4x4.TRS(Vector3.zero, qRot, Vector3.one);
         Matrix4x4 m4YI = Matrix4x4.TRS(-axis, Quaternion.identity, Vector3.one);
-        Matrix4x4 m4YR = Matrix4x4.TRS(+axis, Quaternion.identity, Vector3.one);
+        Matrix4x4 m4YR = Matrix4x4.TRS(axis, Quaternion.identity, Vector3.one);
 
         transform.renderer.material.SetMatrix("_Rotation", m4YR * m4Y * m4YI);
 

@@ -36,7 +36,7 @@ public class ObjectOfContinueMenu : MonoBehaviour {
 		{
 			this.gameObject.SetActive(true);
 		}
-		if(type == NotificationTypeInMenu.VIDEO)
+		if(type == NotificationTypeInMenu.ONLOW_TIMESHIFT)
 		{
 			Debug.Log("TIME SHIFT IS: " + TimeControler.timeShift);
 			// The video notice is shown only if a video is available or the check is disabled, and

@@ -34,7 +34,7 @@ public class Spoot : MonoBehaviour, IComparable<Spoot>
 			sign.renderer.material.SetColor("_TintColor",new Color(0.1f,1,0.33f,1));
 			if(choragiew)
 				choragiew.renderer.material.SetColor("_TintColor",new Color(0.1f,1,0.33f,1));
-			if(LevelsManager.CurrentLevel.type==LevelType.Burner)
+			if(LevelsManager.CurrentLevel.type==LevelType.DriftBurner)
 				DriftBurnerManager.Instance.Collect (this);
 			if(LevelsManager.CurrentLevel.type==LevelType.Tutorial)
 				TutorialManager.Instance.Collect (this);

@@ -3,7 +3,7 @@ using UnityEngine;
 
 namespace Stuff
 {
-	public class HierarchyUtilities
+	public static class HierarchyUtilities
 	{
 		/// <summary>
 		/// Starts at the parent, never the object itself; returns null at the root.
@@ -32,7 +32,7 @@ namespace Stuff
 		/// Includes obj itself, since it is one of its parent's children; throws if obj has no
 		/// parent.
 		/// </summary>
-		public static Component Get_From_Brotherhood<T>(GameObject obj)
+		public static T Get_From_Brotherhood<T>(this GameObject obj) where T : Component
 		{
 			var parent = obj.transform.parent;
 			for (int i = 0; i < parent.childCount; i++)
@@ -40,7 +40,7 @@ namespace Stuff
 				var child = parent.GetChild(i).gameObject;
 				if (child.GetComponent(typeof(T)))
 				{
-					return child.GetComponent(typeof(T));
+					return child.GetComponent<T>();
 				}
 			}
 			return null;

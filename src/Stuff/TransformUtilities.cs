@@ -2,7 +2,7 @@ using UnityEngine;
 
 namespace Stuff
 {
-	public class TransformUtilities
+	public static class TransformUtilities
 	{
 		public static void ResetTransform(GameObject obj, bool position, bool rotation = false, bool scale = false)
 		{
@@ -23,7 +23,7 @@ namespace Stuff
 		/// <summary>
 		/// Parents first so the reset zeroes the pose relative to the new parent.
 		/// </summary>
-		public static void SetParentAndResetTransform(GameObject obj, GameObject parent, bool scale = false)
+		public static void SetParentAndResetTransform(this GameObject obj, GameObject parent, bool scale = false)
 		{
 			obj.transform.parent = parent.transform;
 			ResetTransform(obj, true, true, scale);
