@@ -89,34 +89,44 @@ public class FacebookController : SingletonBehaviour<FacebookController>
 	}
 
 	/// <summary>
-	/// Fills leaderboardsList and localPlayerStats, then calls OnLeaderBoardsDownloaded.
+	/// Fills leaderboardsList and localPlayerStats, then calls OnLeaderBoardsDownloaded. The answer
+	/// comes in a later frame, as from the network: FriendsPanel shows its loading panel after
+	/// asking.
 	/// </summary>
 	public void GetLeaderBoards()
 	{
 		if (!FB.IsLoggedIn)
 			return;
-		FB.GetScores(delegate(List<FBScore> scores)
+		StartCoroutine("DownloadLeaderBoards");
+	}
+
+	private IEnumerator DownloadLeaderBoards()
+	{
+		yield return null;
+		FB.GetScores(OnScoresDownloaded);
+	}
+
+	private void OnScoresDownloaded(List<FBScore> scores)
+	{
+		leaderboardsList.Clear();
+		foreach (FBScore entry in scores)
 		{
-			leaderboardsList.Clear();
-			foreach (FBScore entry in scores)
+			if (entry.userId == FB.UserId)
 			{
-				if (entry.userId == FB.UserId)
-				{
-					localPlayerStats.score = entry.score;
-					continue;
-				}
-				FacebookPlayerScore friend = new FacebookPlayerScore();
-				friend.id = entry.userId;
-				friend.name = entry.userName;
-				friend.score = entry.score;
-				leaderboardsList.Add(friend);
+				localPlayerStats.score = entry.score;
+				continue;
 			}
-			leaderboardsList.Sort(delegate(FacebookPlayerScore a, FacebookPlayerScore b) { return b.score.CompareTo(a.score); });
-			if (showDebug)
-				Debug.Log("Facebook scores: " + leaderboardsList.Count + " friends");
-			if (OnLeaderBoardsDownloaded != null)
-				OnLeaderBoardsDownloaded();
-		});
+			FacebookPlayerScore friend = new FacebookPlayerScore();
+			friend.id = entry.userId;
+			friend.name = entry.userName;
+			friend.score = entry.score;
+			leaderboardsList.Add(friend);
+		}
+		leaderboardsList.Sort(delegate(FacebookPlayerScore a, FacebookPlayerScore b) { return b.score.CompareTo(a.score); });
+		if (showDebug)
+			Debug.Log("Facebook scores: " + leaderboardsList.Count + " friends");
+		if (OnLeaderBoardsDownloaded != null)
+			OnLeaderBoardsDownloaded();
 	}
 
 	public void DownloadPlayerPicture(string playerId, Action<Texture2D> callback)

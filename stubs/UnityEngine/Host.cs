@@ -74,8 +74,9 @@ namespace UnityEngine
             TouchScreenKeyboard.s_Open = null;
         }
 
-        /// <summary>Seeds UnityEngine.Random.</summary>
-        public static int Seed { set { Random.InitState(value); } }
+        static int s_Seed;
+        /// <summary>Setting it seeds UnityEngine.Random.</summary>
+        public static int Seed { get { return s_Seed; } set { s_Seed = value; Random.InitState(value); } }
 
         // ---------------------------------------------------------------- objects
 

@@ -278,55 +278,39 @@ public class CarWheel : MonoBehaviour
         float effectiveMass = 0.5f * m_body.mass / m_wheelCount;
 
         CarFrictionCurve fc = Forward;
-        float peakSlip = fc.PeakSlip;
+        CarFrictionCurve sc = Sideways;
         float maxSlip = fc.MaxSlip;
-        float peakGrip = fc.Evaluate(peakSlip) * load;
         float stopLong = effectiveMass * Mathf.Abs(vLong) / dt;
         float signLong = vLong > 0.0f ? 1.0f : (vLong < 0.0f ? -1.0f : 0.0f);
+        float slipY = Mathf.Abs(vLat);
 
-        float fx;
-        float slipX;
-        float lateralShare;
+        // Longitudinal slip: how fast the tread moves over the ground (m/s, + forward). The motor
+        // turns the tread motorInput m/s faster than the ground (full gas, 10 m/s, spins the tyre
+        // far past the curve's peak); the brake holds it brakeInput m/s slower; at or past the
+        // forward asymptote slip the brake locks the wheel (the handbrake).
         bool locked = brakeInput > 0.0f && brakeInput >= maxSlip - 0.0001f;
-        if (locked)
-        {
-            // A locked wheel slides at the ground speed.
-            slipX = Mathf.Abs(vLong);
-            fx = -signLong * Mathf.Min(fc.Evaluate(slipX) * load, stopLong);
-            lateralShare = Mathf.Clamp01(sidewaysDriftFriction);
-            m_rollSpeed = 0.0f;
-        }
-        else
-        {
-            float peakAtRest = fc.Evaluate(peakSlip) * m_staticLoad;
-            float drive = serviceMode ? 0.0f : motorInput * 0.1f * motorForceFactor * peakAtRest;
-            float brake = Mathf.Max(brakeForceFactor, 0.0f) * Mathf.Max(brakeInput, 0.0f) / (2.0f * peakSlip) * peakAtRest;
-            brake += RollingResistance * load;
-            // Brake and rolling resistance only resist motion, never push the car backward.
-            float net = drive - signLong * Mathf.Min(brake, stopLong);
-            float ratio = peakGrip > 0.0f ? Mathf.Abs(net) / peakGrip : (net != 0.0f ? 2.0f : 0.0f);
-            if (ratio <= 1.0f)
-            {
-                fx = net;
-                slipX = ratio * peakSlip;
-                lateralShare = Mathf.Sqrt(1.0f - 0.36f * ratio * ratio);
-                m_rollSpeed = vLong;
-            }
-            else
-            {
-                // Past the peak the tyre spins (drive) or locks (brake) toward the asymptote.
-                float s = Mathf.Clamp01((ratio - 1.0f) * 2.0f);
-                slipX = Mathf.Lerp(peakSlip, maxSlip, s);
-                fx = Mathf.Sign(net) * fc.Evaluate(slipX) * load;
-                lateralShare = Mathf.Lerp(0.8f, Mathf.Clamp01(sidewaysDriftFriction), s);
-                m_rollSpeed = vLong + Mathf.Sign(net) * slipX;
-            }
-        }
+        float motorSlip = serviceMode || locked ? 0.0f : motorInput;
+        float brakeSlip = locked ? Mathf.Abs(vLong) : Mathf.Max(brakeInput, 0.0f);
+        float slipX = motorSlip - signLong * brakeSlip;
+        m_rollSpeed = locked ? 0.0f : vLong + slipX;
+
+        // The grip acts against the whole slip of the contact patch: each direction gets the
+        // curve's value at the combined slip times its part of that slip, so a spinning or locked
+        // tyre pulls along its slip and keeps little sideways grip (never less than
+        // sidewaysDriftFriction of it).
+        float slip = Mathf.Sqrt(slipX * slipX + slipY * slipY);
+        float longShare = slip > 0.0001f ? 1.0f / slip : 0.0f;
+        float lateralShare = slip > 0.0001f ? Mathf.Max(slipY / slip, Mathf.Clamp01(sidewaysDriftFriction)) : 1.0f;
+
+        float forwardGrip = fc.Evaluate(slip) * load;
+        float drive = forwardGrip * longShare * motorSlip * Mathf.Max(motorForceFactor, 0.0f);
+        float brake = forwardGrip * longShare * brakeSlip * (locked ? 1.0f : Mathf.Max(brakeForceFactor, 0.0f));
+        brake += RollingResistance * load;
+        // Brake and rolling resistance only resist motion, never push the car backward.
+        float fx = drive - signLong * Mathf.Min(brake, stopLong);
 
         // Sideways grip against the slip speed, never more than stops the slip within a step.
-        CarFrictionCurve sc = Sideways;
-        float slipY = Mathf.Abs(vLat);
-        float fy = sc.Evaluate(slipY) * Mathf.Max(sidewaysForceFactor, 0.0f) * lateralShare * load;
+        float fy = sc.Evaluate(slip) * Mathf.Max(sidewaysForceFactor, 0.0f) * lateralShare * load;
         float stopLat = Mathf.Min(effectiveMass * slipY / dt, Mathf.Max(staticFrictionMax, 0.0f));
         fy = Mathf.Min(fy, stopLat);
         if (vLat > 0.0f)
@@ -335,7 +319,7 @@ public class CarWheel : MonoBehaviour
         }
 
         m_sidewaysSlip = vLat;
-        m_forwardSlip = signLong >= 0.0f ? slipX : -slipX;
+        m_forwardSlip = slipX;
         m_body.AddForceAtPosition(forward * fx + right * fy, hit.point);
     }
 
