@@ -444,6 +444,8 @@ public static class MainScene
 		var cash = Label("GarageCashText", garagePanel, 18f, 14f).gameObject.AddComponent<Cash_or_Bullet_Text>();
 		cash.type = ItemAmountType.AVAILABLE;
 		cash.prefix = "CASH:";
+		// Back through ChangeCameraMenu, which reloads the owned cars, so a locked car or item only
+		// browsed here is not kept.
 		Button<BackButton>("GarageBackButton", garagePanel, -22f, -14f, "BACK");
 		// Dragging across the garage turns it.
 		var swipe = Button<SwipeCarsRotationInGarage>("GarageSwipeArea", garagePanel, 0f, 0f, null);
@@ -612,7 +614,7 @@ public static class MainScene
 		capture.custom_text_line1 = Label("CaptionLine1", wt, 0f, -2.5f);
 		capture.textAreaButton = Button<ButtonWithDelegate>("CaptionButton", wt, 0f, -6f, "EDIT CAPTION");
 		capture.cancel_button = Button<ButtonWithDelegate>("CancelPhotoButton", wt, -6f, -10f, "CANCEL");
-		capture.share_photo_button = Button<ButtonWithDelegate>("SharePhotoButton", ct, 6f, -10f, "SHARE PHOTO");
+		capture.share_photo_button = Button<ButtonWithDelegate>("SharePhotoButton", wt, 6f, -10f, "SHARE PHOTO");
 	}
 
 	static SocialButton SocialButtonOn(string name, Transform parent, float x, float y, SocialButton.SocialButtonType type, string label, string info)

@@ -129,6 +129,9 @@ public static class Program
 				case "show":
 					Show(Arg(parts, 1));
 					break;
+				case "swipe":
+					Swipe(Arg(parts, 1), float.Parse(Arg(parts, 2), Inv));
+					break;
 				default:
 					Console.WriteLine("unknown action " + action);
 					break;
@@ -322,6 +325,32 @@ public static class Program
 			}
 		}
 		return found;
+	}
+
+	/// <summary>
+	/// One finger drags from the named object's screen point dx pixels sideways over half a second
+	/// (Began, Moved frames, Ended), as a player swipes.
+	/// </summary>
+	static void Swipe(string name, float dx)
+	{
+		var go = Find(name);
+		Vector3 point;
+		if (go == null || !ScreenPointOf(go, out point))
+		{
+			Console.WriteLine((go == null ? "no object " : "not on screen ") + name);
+			return;
+		}
+		const int frames = FramesPerSecond / 2;
+		Host.SetTouches(new Touch(0, new Vector2(point.x, point.y), TouchPhase.Began));
+		Host.RunFrame();
+		for (int i = 1; i <= frames && !Host.QuitRequested; i++)
+		{
+			Host.SetTouches(new Touch(0, new Vector2(point.x + dx * i / frames, point.y), TouchPhase.Moved));
+			Host.RunFrame();
+		}
+		Host.SetTouches(new Touch(0, new Vector2(point.x + dx, point.y), TouchPhase.Ended));
+		Host.RunFrame();
+		Host.SetTouches();
 	}
 
 	static void Key(string name, int frames)

@@ -307,18 +307,29 @@ public static class World
 		control.WheelRR = rr;
 		control.CenterOfMass = centerOfMass.transform;
 		control.Front_ForwardWheelFriction = Curve(1f, 1.0f, 2.5f, 0.8f);
-		control.Front_SidewaysWheelFriction = Curve(1f, 1.1f, 3f, 0.8f);
+		control.Front_SidewaysWheelFriction = Curve(1f, 1.3f, 3f, 1.0f);
 		control.Rear_ForwardWheelFriction = Curve(1f, 1.0f, 2.5f, 0.8f);
 		control.Rear_SidewaysWheelFriction = Curve(1f, 1.0f, 3f, 0.7f);
 		control.steerMax = big ? 35f : 45f;
 		control.frontAxisExtraWidth = 0.1f;
 		control.rearAxisExtraWidth = 0.1f;
+		// Drag: about 1.9 v^2 + 39 v newtons (CarControl: 0.645 airDrag v^2 + 0.645 airDrag frictionDrag v).
+		control.airDrag = 3f;
+		control.frictionDrag = 20f;
+		// A spinning (full gas) or locked (handbrake) rear tyre keeps a fifth of its sideways grip.
+		control.sidewaysDriftFriction = 0.2f;
 
 		var sound = body.AddComponent<CarSound>();
 		sound.Engine01 = Audio(body.transform, name + "Engine01");
 		sound.Engine02 = Audio(body.transform, name + "Engine02");
 		sound.Slip01 = Audio(body.transform, name + "Slip01");
 		sound.Crash01 = Audio(body.transform, name + "Crash01");
+
+		// The rear lights (BackLights): lit in the menus as the options' lights switch says.
+		var backLights = Kit.Obj(name + "BackLights", body.transform, new Vector3(0f, 0.9f * s, -2.15f * s));
+		backLights.AddComponent<BackLights>();
+		Kit.Visual(name + "BackLightL", backLights.transform, new Vector3(-0.6f * s, 0f, 0f));
+		Kit.Visual(name + "BackLightR", backLights.transform, new Vector3(0.6f * s, 0f, 0f));
 
 		body.AddComponent<CarCameras>();
 

@@ -10,7 +10,8 @@ public class InputKeysManager : SingletonBehaviour<InputKeysManager>
     // Update is called once per frame
     void Update()
     {
-        lockTime -= Time.deltaTime;
+        // Real time: under pause (time scale 0.0004) a scaled lock would hold back for minutes.
+        lockTime -= Time.unscaledDeltaTime;
         if (lockTime < 0 && Input.GetKey(KeyCode.Escape))
         {
 

@@ -142,9 +142,15 @@ public class MainMenuManager : SingletonBehaviour<MainMenuManager>
 
     /// <summary>
     /// Hides the current screen and jumps to the tutorial screen; Back returns to the screen left.
+    /// After "don't show again" (PlayerPrefs "tutorial" 0) the round starts straight away instead.
     /// </summary>
     public void ChangeToTutorial()
     {
+        if (PlayerPrefs.GetInt("tutorial", 1) == 0)
+        {
+            GameplayManager.Instance.TurnOnGameplay();
+            return;
+        }
         int id = CameraManager.instance.tutorial.id;
         if (id != current)
         {

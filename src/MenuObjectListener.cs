@@ -17,6 +17,17 @@ public class MenuObjectListener : MonoBehaviour
     private bool selfDispatching;
 
     /// <summary>
+    /// A plain listener (the panel of a screen) subscribes itself; subclasses do it in their own
+    /// Awake.
+    /// </summary>
+    void Awake()
+    {
+        GetIdFromCamera();
+        EventDispatcherMainMenu.Show += Show;
+        EventDispatcherMainMenu.Hide += Hide;
+    }
+
+    /// <summary>
     /// Takes the id of the nearest CameraMenuParametrs among the parents. It is read again on
     /// every event, so a renumbering by CameraManager after this call is followed.
     /// </summary>

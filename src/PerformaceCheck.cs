@@ -20,6 +20,11 @@ public class PerformaceCheck : SingletonBehaviour<PerformaceCheck> {
 	float smooth_performace_rate = 0.05f;
 	float inverse_attempts = 1;
 	
+	// The saved GFX id is read before the options' GfxModeChooser.OnEnable saves the id back.
+	void Awake () {
+		Load();
+	}
+
 	void Start () {
 		if(SystemInfo.systemMemorySize < 512)
 			gfx_high = false;

@@ -55,9 +55,8 @@ public class Season : MonoBehaviour, IComparable<Season>
     }
 
     public bool AvailableFreeRide {get{
-            // The comparison is strict, so a score exactly at the threshold does not unlock free
-            // ride.
-            return SingletonBehaviour<GameManager>.Instance.allSeasonsUnlocked || Score_Needed_To_Unlock_FreeRide < Score.score;
+            // A total score at the threshold unlocks free ride.
+            return SingletonBehaviour<GameManager>.Instance.allSeasonsUnlocked || Score_Needed_To_Unlock_FreeRide <= Score.score;
     }}
 
     public static bool ExtraFeeForUnlock

@@ -12,9 +12,10 @@ public class SpecialOffersManager : SingletonBehaviour<SpecialOffersManager>
     public List<Car> carsForSale = new List<Car>();
 
     /// <summary>
-    /// Length of the promotion from the first start.
+    /// Length of the promotion from the first start; at most a day, as the countdown (TimeCounter)
+    /// shows hours without days.
     /// </summary>
-    public float promotionHours = 48f;
+    public float promotionHours = 24f;
 
     /// <summary>
     /// The offer buttons; ShowOffer decides in OnEnable whether it stays shown, so they are

@@ -66,11 +66,24 @@ namespace UnityEngine
 
         public Vector3 ClosestPointOnBounds(Vector3 position) { return bounds.ClosestPoint(position); }
 
+        /// <summary>A box scaled flat (a zero scale on one axis, e.g. a panel scaled (x, y, 0)) is still hit, as in Unity: the flat axis gets a tiny thickness so the matrix inverts.</summary>
+        static Matrix4x4 Thickened(Matrix4x4 m)
+        {
+            for (int c = 0; c < 3; c++)
+            {
+                if (new Vector3(m[0, c], m[1, c], m[2, c]).sqrMagnitude > 1e-12f) continue;
+                int a = (c + 1) % 3, b = (c + 2) % 3;
+                Vector3 n = Vector3.Cross(new Vector3(m[0, a], m[1, a], m[2, a]), new Vector3(m[0, b], m[1, b], m[2, b])).normalized * 1e-4f;
+                m[0, c] = n.x; m[1, c] = n.y; m[2, c] = n.z;
+            }
+            return m;
+        }
+
         /// <summary>Oriented box ray test: the box (center, size) is in the local space of this collider's transform.</summary>
         internal bool RaycastLocalBox(Vector3 center, Vector3 size, Ray ray, float maxDistance, out RaycastHit hit)
         {
             hit = new RaycastHit();
-            Matrix4x4 l2w = transform.localToWorldMatrix;
+            Matrix4x4 l2w = Thickened(transform.localToWorldMatrix);
             Matrix4x4 w2l = l2w.inverse;
             Vector3 o = w2l.MultiplyPoint3x4(ray.origin);
             Vector3 d = w2l.MultiplyVector(ray.direction); // t stays the world distance

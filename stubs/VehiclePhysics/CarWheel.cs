@@ -8,8 +8,9 @@ using UnityEngine;
 /// Rigidbody at the ground contact:
 /// - suspension: a spring and damper along the wheel's up axis that rests at half the
 ///   suspensionDistance, with a stiff bump stop past full compression;
-/// - longitudinal: drive from motorInput and brake from brakeInput, limited by the forward
-///   friction curve (past its peak the tyre spins or locks and keeps the asymptote value);
+/// - longitudinal: motorInput and brakeInput are slip speeds the tread is driven to (m/s faster
+///   or slower than the ground); the force is the forward friction curve at that slip (past its
+///   peak the tyre spins or locks and keeps the asymptote value);
 /// - lateral: grip against the sideways slip speed at the contact, from the sideways friction curve,
 ///   scaled by sidewaysForceFactor, and cut toward sidewaysDriftFriction while the tyre spins or
 ///   is locked (that is what lets the rear step out: drift).
@@ -72,15 +73,16 @@ public class CarWheel : MonoBehaviour
     public CarFrictionCurve SidewaysWheelFriction = new CarFrictionCurve();
 
     /// <summary>
-    /// Signed drive command; CarControl sends 10 * pedal * motorMax, negative in reverse. At 10
-    /// with motorForceFactor 1 the drive force equals the forward curve's peak grip at the static
-    /// wheel load; more than that spins the tyre.
+    /// Signed drive slip (m/s): the motor turns the tread this much faster than the ground (negative
+    /// in reverse). CarControl sends 10 * pedal * motorMax, far past the forward curve's asymptote
+    /// slip, so full gas spins the driven tyres; the drive is the curve's value there (times
+    /// motorForceFactor) and the tyre keeps only sidewaysDriftFriction of its sideways grip.
     /// </summary>
     public float motorInput = 0.0f;
     /// <summary>
-    /// Brake slip command (m/s, 0..): the force is brakeForceFactor * brakeInput / (2 * forward
-    /// peak slip) of the peak grip. At or past the forward asymptote slip the wheel locks and
-    /// slides (CarControl's handbrake sends that).
+    /// Brake slip (m/s, 0..): the brake holds the tread this much slower than the ground; the force
+    /// is the forward curve at that slip times brakeForceFactor. At or past the forward asymptote
+    /// slip the wheel locks and slides (CarControl's handbrake sends that).
     /// </summary>
     public float brakeInput = 0.0f;
     public float motorForceFactor = 1.0f;
@@ -294,23 +296,32 @@ public class CarWheel : MonoBehaviour
         float slipX = motorSlip - signLong * brakeSlip;
         m_rollSpeed = locked ? 0.0f : vLong + slipX;
 
-        // The grip acts against the whole slip of the contact patch: each direction gets the
-        // curve's value at the combined slip times its part of that slip, so a spinning or locked
-        // tyre pulls along its slip and keeps little sideways grip (never less than
-        // sidewaysDriftFriction of it).
-        float slip = Mathf.Sqrt(slipX * slipX + slipY * slipY);
-        float longShare = slip > 0.0001f ? 1.0f / slip : 0.0f;
-        float lateralShare = slip > 0.0001f ? Mathf.Max(slipY / slip, Mathf.Clamp01(sidewaysDriftFriction)) : 1.0f;
-
-        float forwardGrip = fc.Evaluate(slip) * load;
-        float drive = forwardGrip * longShare * motorSlip * Mathf.Max(motorForceFactor, 0.0f);
-        float brake = forwardGrip * longShare * brakeSlip * (locked ? 1.0f : Mathf.Max(brakeForceFactor, 0.0f));
+        // Forward force from the forward curve at the commanded slips.
+        float drive = Mathf.Sign(motorSlip) * fc.Evaluate(motorSlip) * load * Mathf.Max(motorForceFactor, 0.0f);
+        float brake = fc.Evaluate(brakeSlip) * load * (locked ? 1.0f : Mathf.Max(brakeForceFactor, 0.0f));
         brake += RollingResistance * load;
         // Brake and rolling resistance only resist motion, never push the car backward.
         float fx = drive - signLong * Mathf.Min(brake, stopLong);
 
+        // A spinning or locked tyre keeps only part of its sideways grip: all of it at no
+        // longitudinal slip, 0.8 at the forward curve's peak slip, easing to sidewaysDriftFriction
+        // at its asymptote slip and beyond (full gas or the handbrake: the rear steps out).
+        float absSlipX = Mathf.Abs(slipX);
+        float peakSlip = fc.PeakSlip;
+        float lateralShare;
+        if (absSlipX <= peakSlip)
+        {
+            float r = absSlipX / peakSlip;
+            lateralShare = Mathf.Lerp(1.0f, 0.8f, r * r);
+        }
+        else
+        {
+            float s = Mathf.Clamp01((absSlipX - peakSlip) / (maxSlip - peakSlip));
+            lateralShare = Mathf.Lerp(0.8f, Mathf.Clamp01(sidewaysDriftFriction), s);
+        }
+
         // Sideways grip against the slip speed, never more than stops the slip within a step.
-        float fy = sc.Evaluate(slip) * Mathf.Max(sidewaysForceFactor, 0.0f) * lateralShare * load;
+        float fy = sc.Evaluate(slipY) * Mathf.Max(sidewaysForceFactor, 0.0f) * lateralShare * load;
         float stopLat = Mathf.Min(effectiveMass * slipY / dt, Mathf.Max(staticFrictionMax, 0.0f));
         fy = Mathf.Min(fy, stopLat);
         if (vLat > 0.0f)
