@@ -446,7 +446,7 @@ public static class MainScene
 		cash.prefix = "CASH:";
 		// Back through ChangeCameraMenu, which reloads the owned cars, so a locked car or item only
 		// browsed here is not kept.
-		Button<BackButton>("GarageBackButton", garagePanel, -22f, -14f, "BACK");
+		Button<ChangeCameraMenu>("GarageBackButton", garagePanel, -22f, -14f, "BACK").back = true;
 		// Dragging across the garage turns it.
 		var swipe = Button<SwipeCarsRotationInGarage>("GarageSwipeArea", garagePanel, 0f, 0f, null);
 		swipe.transform.localPosition = new Vector3(0f, 0f, 2f);
