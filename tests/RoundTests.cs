@@ -12,6 +12,25 @@ public class RoundTests
 	const string Season1 = "tap:NextSeasonButton";
 
 	[Fact]
+	public void TimedRoundEndsOnTheTimerAndSpootsGiveTimeBack()
+	{
+		var output = Play.Start("tap:PlayButton", Season1, "tap:Level2", "tap:StartButton", "wait:31", "screen",
+			"tap:ContinueButton", "screen", "show:NewScore", "tap:SkipButton", "tap:PlayButton", "tap:StartButton",
+			"hold:GasPedal:6", "screen", "wait:25", "screen");
+		var rounds = output.Split("text: DriftPoints");
+		// Untouched, the 30 s clock ends the round; its score goes to the season's board.
+		Assert.Contains("score 0 submitted to season1", rounds[0]);
+		Assert.Contains("text: EndGameTitle = ROUND OVER", rounds[0]);
+		Assert.Contains("text: ResultsTitle = RESULTS", rounds[0]);
+		Assert.Contains("text: NewScore = 0", rounds[1]);
+		Assert.Contains("NewScoreStar1 active=False", rounds[1]);
+		// Driving through spoots collects them (score pop-up) and gives time back: at 31 s the round goes on.
+		Assert.Contains("text: DriftAllert", rounds[1]);
+		Assert.DoesNotContain("ROUND OVER", rounds[1]);
+		Assert.EndsWith("text: GameplayHint = DRIFT THROUGH THE CHECKPOINTS\n", output);
+	}
+
+	[Fact]
 	public void TutorialEndsOnTheLastSpootAndDontShowAgainStartsStraightAway()
 	{
 		var folder = Play.NewFolder();
