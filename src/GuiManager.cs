@@ -56,11 +56,27 @@ public class GuiManager : SingletonBehaviour<GuiManager>
     {
     }
 
-    public void ChangeSteeringWheelSize()
+    void Awake()
     {
+        sizeSteeringWheel = PlayerPrefs.GetFloat("steering_wheel_size", sizeSteeringWheel);
+        angleSteeringWheel = PlayerPrefs.GetFloat("steering_wheel_angle", angleSteeringWheel);
     }
 
+    /// <summary>
+    /// Steps the size by 10% up to 130%, then back to 70%, and keeps it.
+    /// </summary>
+    public void ChangeSteeringWheelSize()
+    {
+        sizeSteeringWheel = sizeSteeringWheel > 1.25f ? 0.7f : sizeSteeringWheel + 0.1f;
+        PlayerPrefs.SetFloat("steering_wheel_size", sizeSteeringWheel);
+    }
+
+    /// <summary>
+    /// Steps the angle by 15 degrees up to 45, then back to 0, and keeps it.
+    /// </summary>
     public void ChangeSteeringWheelAngle()
     {
+        angleSteeringWheel = angleSteeringWheel >= 45f ? 0f : angleSteeringWheel + 15f;
+        PlayerPrefs.SetFloat("steering_wheel_angle", angleSteeringWheel);
     }
 }

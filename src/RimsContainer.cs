@@ -6,6 +6,7 @@
  * neighbouring groups; they save the choice and reapply it. Reapplying reloads and attaches rim
  * colours first, then handles the car's four wheel transforms.
  */
+using Stuff;
 using UnityEngine;
 using System.Collections.Generic;
 
@@ -155,9 +156,17 @@ public class RimsContainer : SingletonBehaviour<RimsContainer>, IItemsContainer
         AttachToCurrentCar();
     }
 
+    /// <summary>
+    /// The wheel's first child is its rim: a copy of the chosen rim, with the chosen size's mesh,
+    /// takes its place.
+    /// </summary>
     public void InstantiateRimAndResetTransform(Transform parent)
     {
-        
+        if (parent.childCount > 0)
+            DestroyImmediate(parent.GetChild(0).gameObject);
+        GameObject rim = Instantiate(currentRim.rim) as GameObject;
+        rim.GetComponent<MeshFilter>().mesh = WheelMesh[wheelId];
+        rim.SetParentAndResetTransform(parent.gameObject);
     }
 
     public void AttachToCurrentCar()

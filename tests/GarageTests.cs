@@ -21,7 +21,7 @@ public class GarageTests
 	{
 		var output = Play.Start("tap:GarageButton", "show:GarageTurntable", "wait:1", "show:GarageTurntable",
 			"tap:NextPaintButton", "tap:BuyPaintButton", "tap:NextUpgradeButton", "tap:BuyUpgradeButton", "show:CoupeSpoiler",
-			"tap:NextRimButton", "tap:NextRimButton", "tap:NextRimButton", "tap:NextRimSizeButton", "tap:NextRimColorButton",
+			"tap:NextRimButton", "tap:NextRimButton", "tap:NextRimButton", "tap:NextRimSizeButton", "tap:NextRimColorButton", "show:CoupeMeshFL",
 			"tap:EnginePowerPlusButton", "screen", "show:GarageTurntable", "swipe:GarageSwipeArea:-300", "wait:1", "show:GarageTurntable");
 		// Paint (300) and spoiler (500) bought; the spoiler shows on the car.
 		Assert.Contains("text: GarageCashText = CASH: 200 ", output);
@@ -30,6 +30,8 @@ public class GarageTests
 		Assert.Contains("text: RimPriceText = 600 ", output);
 		Assert.Contains("button: BuyRimButton", output);
 		Assert.Contains("text: RimColorPriceText = 150 ", output);
+		// The wheel wears the chosen rim.
+		Assert.Contains("  RimClassicSpokeModel(Clone) active=True", output);
 		Assert.Contains("text: HorsePowerText = 330 hp", output);
 		// The garage turns on its own and a swipe to the left turns it back.
 		var a = TurntableAngles(output);

@@ -30,7 +30,8 @@ public class MenuTests
 		var folder = Play.NewFolder();
 		var first = Play.In(folder, "tap:OptionsButton", "screen", "show:CoupeBackLights",
 			"tap:MusicButton", "tap:SoundButton", "tap:ControlButton", "tap:GfxButton", "tap:GfxButton",
-			"tap:LightsButton", "tap:CameraViewButton", "screen", "show:OptionsView", "show:CoupeBackLights");
+			"tap:LightsButton", "tap:CameraViewButton", "tap:WheelSizeButton", "tap:WheelAngleButton",
+			"screen", "show:OptionsView", "show:CoupeBackLights");
 		Assert.Contains("text: MusicButton = MUSIC: on", first);
 		Assert.Contains("text: GfxButton = GFX: auto", first);
 		Assert.Contains("CoupeBackLightL active=True", first);
@@ -39,6 +40,8 @@ public class MenuTests
 		Assert.Contains("text: SoundButton = SOUND FX: off", changed);
 		Assert.Contains("text: ControlButton = CONTROL: buttons", changed);
 		Assert.Contains("text: GfxButton = GFX: high", changed);
+		Assert.Contains("text: WheelSizeButton = 110%", changed);
+		Assert.Contains("text: WheelAngleButton = 15", changed);
 		// The camera view moves the options viewpoint to its second preset (higher).
 		Assert.Contains("OptionsView active=True pos=(-8.66, 4.00, 5.00)", changed);
 		Assert.Contains("CoupeBackLightL active=False", changed);
@@ -50,6 +53,8 @@ public class MenuTests
 		Assert.Contains("text: ControlButton = CONTROL: buttons", second);
 		Assert.Contains("text: GfxButton = GFX: high", second);
 		Assert.Contains("CoupeBackLightL active=False", second);
+		Assert.Contains("text: WheelSizeButton = 110%", second);
+		Assert.Contains("text: WheelAngleButton = 15", second);
 		// Button steering is in force in the round.
 		Assert.Contains("ArrowControls active=True", second);
 	}

@@ -41,7 +41,7 @@ namespace UnityEngine
         public override bool Equals(object other)
         {
             Object o = other as Object;
-            if (o == null && other != null) return false; // not an Object at all
+            if ((object)o == null && other != null) return false; // not an Object at all
             return CompareBaseObjects(this, o);
         }
 
