@@ -35,7 +35,8 @@ public class Car : PlayerItem
     }
 
     /// <summary>
-    /// Follows the engine power stat: 10% more engine power shows 10% more hp.
+    /// Follows the engine power stat: 10% more engine power shows 10% more hp. Rounded to
+    /// hundredths, as the stat's float steps leave 239.99998 for 240.
     /// </summary>
     public float hp
     {
@@ -46,7 +47,7 @@ public class Car : PlayerItem
             {
                 return this.horsePower;
             }
-            return this.horsePower * enginePower.absoluteValue / enginePower.defaultValue;
+            return (float)Math.Round(this.horsePower * enginePower.absoluteValue / enginePower.defaultValue, 2);
         }
     }
 

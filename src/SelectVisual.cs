@@ -118,7 +118,7 @@ public class SelectVisual : MonoBehaviour
         {
             this.container.Next();
         }
-        this.Refresh();
+        this.RefreshAll();
     }
 
     public void Previous()
@@ -131,7 +131,19 @@ public class SelectVisual : MonoBehaviour
         {
             this.container.Previous();
         }
-        this.Refresh();
+        this.RefreshAll();
+    }
+
+    /// <summary>
+    /// A rim or size step reloads the rim colour, so every selector refreshes through OnCarChanged,
+    /// which they all follow.
+    /// </summary>
+    private void RefreshAll()
+    {
+        if (CarsContainer.OnCarChanged != null)
+        {
+            CarsContainer.OnCarChanged();
+        }
     }
 
     /// <summary>

@@ -22,7 +22,8 @@ public class GarageTests
 		var output = Play.Start("tap:GarageButton", "show:GarageTurntable", "wait:1", "show:GarageTurntable",
 			"tap:NextPaintButton", "tap:BuyPaintButton", "tap:NextUpgradeButton", "tap:BuyUpgradeButton", "show:CoupeSpoiler",
 			"tap:NextRimButton", "tap:NextRimButton", "tap:NextRimButton", "tap:NextRimSizeButton", "tap:NextRimColorButton", "show:CoupeMeshFL",
-			"tap:EnginePowerPlusButton", "screen", "show:GarageTurntable", "swipe:GarageSwipeArea:-300", "wait:1", "show:GarageTurntable");
+			"tap:EnginePowerPlusButton", "screen", "show:GarageTurntable", "swipe:GarageSwipeArea:-300", "wait:1", "show:GarageTurntable",
+			"tap:NextRimSizeButton", "screen");
 		// Paint (300) and spoiler (500) bought; the spoiler shows on the car.
 		Assert.Contains("text: GarageCashText = CASH: 200 ", output);
 		Assert.Contains("CoupeSpoiler active=True", output);
@@ -33,6 +34,10 @@ public class GarageTests
 		// The wheel wears the chosen rim.
 		Assert.Contains("  RimClassicSpokeModel(Clone) active=True", output);
 		Assert.Contains("text: HorsePowerText = 330 hp", output);
+		// A size step puts the saved rim colour back on the wheels, and the colour selector follows.
+		var last = output.Substring(output.LastIndexOf("text: GarageTitle"));
+		Assert.DoesNotContain("BuyRimColorButton", last);
+		Assert.Contains("text: RimColorPriceText = 0 ", last);
 		// The garage turns on its own and a swipe to the left turns it back.
 		var a = TurntableAngles(output);
 		Assert.Equal(4, a.Length);
@@ -111,13 +116,15 @@ public class GarageTests
 		var actions = new System.Collections.Generic.List<string> { "tap:GarageButton" };
 		for (int i = 0; i < 7; i++) actions.Add("tap:EnginePowerPlusButton");
 		actions.AddRange(new[] { "screen", "tap:ResetTuningButton", "screen" });
-		for (int i = 0; i < 7; i++) actions.Add("tap:EnginePowerMinusButton");
+		for (int i = 0; i < 7; i++) actions.AddRange(i == 1 ? new[] { "tap:EnginePowerMinusButton", "screen" } : new[] { "tap:EnginePowerMinusButton" });
 		actions.Add("screen");
 		var hp = Regex.Matches(Play.Start(actions.ToArray()), @"HorsePowerText = (\d+) hp");
-		Assert.Equal(3, hp.Count);
+		Assert.Equal(4, hp.Count);
 		// 300 hp, five steps of a tenth each way at most.
 		Assert.Equal("450", hp[0].Groups[1].Value);
 		Assert.Equal("300", hp[1].Groups[1].Value);
-		Assert.Equal("150", hp[2].Groups[1].Value);
+		// Two steps down show 240, not the float steps' 239.99 floored to 230.
+		Assert.Equal("240", hp[2].Groups[1].Value);
+		Assert.Equal("150", hp[3].Groups[1].Value);
 	}
 }
