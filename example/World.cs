@@ -572,6 +572,7 @@ public static class World
 
 		// Menu buttons of the HUD (TalvemexInputManager, layer 8).
 		GameplayButton("PauseButton", h, new Vector3(-9.3f, 5f, 10f), GameplayButtonType.PAUSE, "II");
+		Label(Kit.Button<ChangeCameraButton>("ChangeCameraButton", h, new Vector3(-7.6f, 4.9f, 10f)).transform, "CAMERA");
 		var timeShift = Kit.Button<TimeShiftButton>("TimeShiftButton", h, new Vector3(9.3f, 4.9f, 10f));
 		Label(timeShift.transform, "BULLET TIME");
 		var timeShiftInfo = Kit.Text("TimeShiftInfo", h, new Vector3(0f, 1.2f, 10f), "BULLET TIME: everything slows down while the stock lasts");

@@ -1,5 +1,7 @@
+using UnityEngine;
+
 /// <summary>
-/// Has no behaviour; a touch does nothing.
+/// A touch cycles the chase camera's view (CamSmoothFollow keeps the choice).
 /// </summary>
 public class ChangeCameraButton : MenuButton
 {
@@ -17,5 +19,6 @@ public class ChangeCameraButton : MenuButton
 
     public override void OnTouch()
     {
+        Camera.main.GetComponent<CamSmoothFollow>().ChangeCamera();
     }
 }

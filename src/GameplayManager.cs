@@ -78,10 +78,12 @@ public class GameplayManager : SingletonBehaviour<GameplayManager>
 
     public void TurnOffTutorial()
     {
+        tutorialOn = false;
     }
 
     public void TurnOnTutorial()
     {
+        tutorialOn = true;
         SingletonBehaviour<MainMenuManager>.instance.ChangeToTutorial();
     }
 

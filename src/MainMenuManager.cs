@@ -123,6 +123,7 @@ public class MainMenuManager : SingletonBehaviour<MainMenuManager>
         }
         history.Clear();
         current = MainMenuId;
+        SingletonBehaviour<GameplayManager>.Instance.DisableAll();
         CameraManager.instance.SetupForMainMenu();
         isInLoadingScreen = false;
         EventDispatcherMainMenu.UpdateScore();

@@ -20,8 +20,7 @@ public TextMesh vibrator;
 				void Update () {
 		float time = TimeControler.TimeToRespawn;
 		
-		// Minutes are rounded, not floored: 90 s gives (int)2.0 = 2.
-		min.text = ((int)(0.5f + time/60) ).ToString("F0");
+		min.text = ((int)(time/60) ).ToString("F0");
 
 		int s = ((int)time)%60;
 		if(s == 1) sec.text = "0 1";

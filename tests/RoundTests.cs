@@ -34,9 +34,12 @@ public class RoundTests
 	public void TutorialEndsOnTheLastSpootAndDontShowAgainStartsStraightAway()
 	{
 		var folder = Play.NewFolder();
-		var first = Play.In(folder, "tap:PlayButton", "tap:StartButton", "screen", "tap:DontShowAgainButton",
-			"hold:GasPedal:2.2", "screen", "hold:GasPedal:4", "screen");
+		var first = Play.In(folder, "tap:PlayButton", "tap:StartButton", "screen", "key:back", "screen", "tap:DontShowAgainButton",
+			"tap:ChangeCameraButton", "hold:GasPedal:2.2", "screen", "hold:GasPedal:4", "screen");
 		Assert.Contains("text: TutorialTitle = HOW TO DRIFT", first);
+		// Back on the tutorial screen pauses nothing: the round has not started.
+		Assert.Equal(3, first.Split("text: TutorialTitle").Length);
+		Assert.DoesNotContain("PauseTitle", first);
 		var parts = first.Split("achievement FinishTutorial unlocked");
 		// One spoot of three collected (its score pop-up shows): the round goes on; the last one ends it.
 		Assert.Contains("text: DriftAllert", parts[0]);
@@ -44,9 +47,12 @@ public class RoundTests
 		Assert.Contains("text: TutorialDoneTitle = TUTORIAL COMPLETE", parts[1]);
 
 		// "Don't show again" is kept: the next tutorial round starts without the tutorial screen.
-		var second = Play.In(folder, "tap:PlayButton", "tap:StartButton", "screen");
+		var second = Play.In(folder, "tap:PlayButton", "tap:StartButton", "screen", "wait:1", "show:MainCamera", "show:Coupe");
 		Assert.DoesNotContain("HOW TO DRIFT", second);
 		Assert.Contains("button: PauseButton", second);
+		// The camera view chosen in the first start is kept: the low one (height 2.5, the default 5).
+		var y = System.Text.RegularExpressions.Regex.Matches(second, @"\n(?:MainCamera|Coupe) active=True pos=\(\S+, (\S+),");
+		Assert.InRange(float.Parse(y[0].Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) - float.Parse(y[1].Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture), 3f, 4f);
 	}
 
 	[Fact]
@@ -73,15 +79,19 @@ public class RoundTests
 	{
 		var output = Play.Start("tap:PlayButton", Season1, "tap:StartButton", "tap:TimeShiftButton", "wait:2", "key:T", "screen",
 			"tap:ExtraTimeButton", "tap:ExtraTimeButton", "screen", "key:T", "wait:9", "screen",
-			"wait:30", "tap:ContinueButton", "tap:SkipButton", "tap:PlayButton", "tap:StartButton", "screen", "hold:GasPedal:4");
+			"wait:30", "key:back", "screen", "tap:PlayButton", "tap:StartButton", "screen", "hold:GasPedal:4");
 		var screens = output.Split("text: PauseButton");
 		// Three real seconds of bullet time used three seconds of the stock; off, it refills.
 		Assert.Contains("text: BulletTimeStock = 7", screens[1]);
-		Assert.Contains("text: TimeShiftRefillMinutes = 2", screens[1]);
+		Assert.Contains("text: TimeShiftRefillMinutes = 1", screens[1]);
+		Assert.Contains("text: TimeShiftRefillSeconds = 32", screens[1]);
 		// One extra-time charge a round: the button hides, a second touch gives nothing.
 		Assert.Single(System.Text.RegularExpressions.Regex.Matches(screens[1], "Extra time: \\+10 s"));
 		Assert.DoesNotContain("ExtraTimeButton", screens[2]);
 		Assert.Contains("text: BulletTimeStock = 0", screens[3]);
+		// Back after ROUND OVER: the main menu, the round's panels gone.
+		Assert.Contains("text: Title = DRIFT", screens[3]);
+		Assert.DoesNotContain("ROUND OVER", screens[3]);
 		// The next round has its charge again, the stock refilled a second, and the pumpkin gives extra time.
 		Assert.Contains("button: ExtraTimeButton", screens[4]);
 		Assert.Contains("text: BulletTimeStock = 1", screens[4]);
