@@ -372,15 +372,12 @@ public static class MainScene
 		price.type = ItemAmountType.TOSPEND;
 		unlock.unlockText = price;
 
-		// Shown on the chosen level: a lock with the score it needs, or its record.
+		// Shown on a locked level: a lock with the score it needs (the tiles show the records).
 		var locked = Label("LevelLockedText", panel, -20f, 4f, "LOCKED").gameObject.AddComponent<OnLockedLevel>();
 		locked.locked = true;
 		Label("NeededScoreText", locked.transform, 0f, -1.5f).gameObject.AddComponent<ScoreNeededToUnlock>();
-		var record = Label("LevelRecordText", panel, 20f, 4f).gameObject;
-		record.AddComponent<LeaderBoardText>().type = LeaderBoardTextType.CURRENT;
-		StarsOn(record);
 
-		Button<BackButton>("LevelSelectBackButton", panel, -22f, -14f, "BACK");
+		Button<BackButton>("LevelSelectBackButton", panel, -22f, -14f, "BACK").gameObject.AddComponent<RegistrAsABackButton>();
 
 		// The tile prefab the controller instantiates for every level.
 		var tile = Kit.Box("LevelTile", null, Vector3.zero, new Vector3(1f, 1f, 0.1f), Kit.TouchLayer);
@@ -446,7 +443,9 @@ public static class MainScene
 		cash.prefix = "CASH:";
 		// Back through ChangeCameraMenu, which reloads the owned cars, so a locked car or item only
 		// browsed here is not kept.
-		Button<ChangeCameraMenu>("GarageBackButton", garagePanel, -22f, -14f, "BACK").back = true;
+		var back = Button<ChangeCameraMenu>("GarageBackButton", garagePanel, -22f, -14f, "BACK");
+		back.back = true;
+		back.gameObject.AddComponent<RegistrAsABackButton>();
 		// Dragging across the garage turns it.
 		var swipe = Button<SwipeCarsRotationInGarage>("GarageSwipeArea", garagePanel, 0f, 0f, null);
 		swipe.transform.localPosition = new Vector3(0f, 0f, 2f);
@@ -524,6 +523,7 @@ public static class MainScene
 		};
 		var back = Button<ChangeCameraMenu>("StoreBackButton", panel, -22f, -14f, "BACK");
 		back.back = true;
+		back.gameObject.AddComponent<RegistrAsABackButton>();
 	}
 
 	static void BuildOptions()
@@ -551,6 +551,7 @@ public static class MainScene
 		};
 		var back = Button<ChangeCameraMenu>("OptionsBackButton", panel, -22f, -14f, "BACK");
 		back.back = true;
+		back.gameObject.AddComponent<RegistrAsABackButton>();
 	}
 
 	static Transform Preset(Transform parent, string name, float angle, float distance, float height)
@@ -567,7 +568,7 @@ public static class MainScene
 	{
 		var panel = Panel(Social, "SocialPanel");
 		Label("SocialTitle", panel, 0f, 14f, "SOCIAL");
-		Button<BackButton>("SocialBackButton", panel, -22f, -14f, "BACK");
+		Button<BackButton>("SocialBackButton", panel, -22f, -14f, "BACK").gameObject.AddComponent<RegistrAsABackButton>();
 		SocialButtonOn("ShareScoreButton", panel, -10f, 10f, SocialButton.SocialButtonType.ShareScore, "SHARE SCORE", "+100 CASH");
 		SocialButtonOn("ShareAppButton", panel, 10f, 10f, SocialButton.SocialButtonType.ShareApp, "SHARE APP", "+100 CASH");
 

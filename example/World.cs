@@ -106,7 +106,10 @@ public static class World
 	/// </summary>
 	static void BuildLevels()
 	{
+		// Saved inactive: GameManager switches it on at start. In edit mode it is open, as for
+		// editing the levels.
 		LevelsAndEnviros = Kit.Obj("LevelsAndEnviros", root);
+		LevelsAndEnviros.SetActive(Program.Edit);
 		var container = LevelsAndEnviros.transform;
 
 		// A large flat ground whose top is y = 0, under the menu car and every level.
@@ -546,6 +549,7 @@ public static class World
 	static void BuildSteeringAndHud()
 	{
 		var go = Kit.Obj("SteeringCamera", root, new Vector3(0f, -1000f, 0f));
+		go.SetActive(false); // as LevelsAndEnviros
 		SteeringCamera = go.AddComponent<Camera>();
 		SteeringCamera.fieldOfView = 60f;
 		var cam = go.transform;

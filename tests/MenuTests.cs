@@ -61,17 +61,20 @@ public class MenuTests
 
 	/// <summary>
 	/// Job 15: back on the main menu opens the exit notification (a second back while it is open does
-	/// nothing), NO closes it, back off the main menu returns to it, the BACK buttons move between
+	/// nothing), NO closes it, back in a screen presses its BACK, the BACK buttons move between
 	/// screens, and YES quits: nothing runs after it.
 	/// </summary>
 	[Fact]
 	public void BackKeyNotificationsAndQuit()
 	{
 		var output = Play.Start("key:back", "show:ExitWindow", "key:back", "show:ExitWindow", "tap:StayButton", "show:ExitWindow",
-			"tap:GarageButton", "key:back", "show:MainCamera", "tap:StoreButton", "tap:StoreBackButton",
+			"tap:GarageButton", "tap:NextCarButton", "key:back", "wait:1", "show:MainCamera", "show:CarsContainer", "tap:StoreButton", "tap:StoreBackButton",
 			"tap:SocialButton", "tap:SocialBackButton", "screen", "key:back", "tap:QuitButton", "screen");
 		Assert.Equal(new[] { "True", "True", "False" }, States(output, "ExitWindow"));
-		Assert.Contains("MainCamera active=True pos=(0.00, 2.00, -12.00)", output);
+		Assert.Matches(@"MainCamera active=True pos=\(-?0.00, 2.00, -12.00\)", output);
+		// Back in the garage presses its BACK, which brings back the owned car.
+		Assert.Contains("  Coupe active=True", output);
+		Assert.Contains("  Roadster active=False", output);
 		Assert.Contains("Play games: achievement ShopVisited unlocked", output);
 		var menu = After(output, "MainCamera active=True");
 		Assert.Contains("button: GarageButton", menu);
