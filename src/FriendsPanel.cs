@@ -2,7 +2,8 @@ using UnityEngine;
 using Facebook;
 
 /// <summary>
-/// Friends leaderboard: slot 0 is the local player, later slots follow leaderboardsList in order.
+/// Friends leaderboard: slot 0 is the local player, later slots follow leaderboardsList in order,
+/// a page of them at a time.
 /// </summary>
 public class FriendsPanel : MonoBehaviour
 {
@@ -96,9 +97,9 @@ public class FriendsPanel : MonoBehaviour
         if (SingletonBehaviour<FacebookController>.Instance.leaderboardsList.Count > 0)
         {
 
-            // One extra slot for the local player, capped by panels.Length: 3 friends and 8 panels
-            // gives 4.
-            int count = SingletonBehaviour<FacebookController>.Instance.leaderboardsList.Count + 1 >= panels.Length ? panels.Length : SingletonBehaviour<FacebookController>.Instance.leaderboardsList.Count + 1;
+            // One extra slot for the local player, capped by panels.Length: 3 friends from the page's
+            // first and 8 panels gives 4.
+            int count = SingletonBehaviour<FacebookController>.Instance.leaderboardsList.Count - first + 1 >= panels.Length ? panels.Length : SingletonBehaviour<FacebookController>.Instance.leaderboardsList.Count - first + 1;
             SetupNPanels(count);
             panels[0].playerNameMesh.text = SingletonBehaviour<FacebookController>.Instance.localPlayerStats.name;
             panels[0].score.text = SingletonBehaviour<FacebookController>.Instance.localPlayerStats.score.ToString();
@@ -112,9 +113,9 @@ public class FriendsPanel : MonoBehaviour
             
             for (int i = 1; i < count; ++i)
             {
-                // Friend slots are shifted by one against the list because slot 0 holds the local
+                // Friend slots are shifted by one against the page because slot 0 holds the local
                 // player.
-                int j = i - 1;
+                int j = i - 1 + first;
                 if(listInitilized)
                 {
                     // After the first fill, a slot is rewritten only when the friend at that
@@ -195,13 +196,27 @@ public class FriendsPanel : MonoBehaviour
 
     }
 
+    /// <summary>
+    /// The index in leaderboardsList of the page's first friend; a page fills the slots after the
+    /// player's own.
+    /// </summary>
+    int first = 0;
+
     void Next()
     {
-
+        if (first + panels.Length - 1 < SingletonBehaviour<FacebookController>.Instance.leaderboardsList.Count)
+        {
+            first += panels.Length - 1;
+            OnFbFriendsDownloaded();
+        }
     }
 
     void Previous()
     {
-
+        if (first > 0)
+        {
+            first = first > panels.Length - 1 ? first - (panels.Length - 1) : 0;
+            OnFbFriendsDownloaded();
+        }
     }
 }

@@ -46,6 +46,29 @@ public class ServicesTests
 		Assert.Contains("text: CashText = CASH: 1200 ", screens[6]);
 	}
 
+	/// <summary>Job 12's friends leaderboard: the store's other users are the friends, best first after
+	/// the player, a page of slots at a time; the pages stop at both ends.</summary>
+	[Fact]
+	public void FriendsLeaderboardShowsThePlayerThenPagesThroughTheFriends()
+	{
+		var folder = Play.NewFolder();
+		File.WriteAllText(Path.Combine(folder, "facebook.scores"), "anna\tAnna\t250\nben\tBen\t40\ncleo\tCleo\t120\ndan\tDan\t90\neve\tEve\t300\n");
+		var output = Play.In(folder, "tap:SocialButton", "tap:LoginButton", "screen", "tap:NextFriendsButton", "screen",
+			"tap:NextFriendsButton", "tap:NextFriendsButton", "screen", "tap:PreviousFriendsButton", "tap:PreviousFriendsButton",
+			"tap:PreviousFriendsButton", "screen");
+		var pages = output.Split("text: FriendsTitle = FRIENDS");
+		Assert.Equal(5, pages.Length);
+		Func<string, string> slots = page => string.Join(", ", System.Linq.Enumerable.Select(
+			System.Text.RegularExpressions.Regex.Matches(page, @"FriendName\d = (\w+)\ntext: FriendScore\d = (\d+)"),
+			m => m.Groups[1].Value + " " + m.Groups[2].Value));
+		Assert.Equal("Player 0, Eve 300, Anna 250", slots(pages[1]));
+		Assert.Equal("Player 0, Cleo 120, Dan 90", slots(pages[2]));
+		Assert.Equal("Player 0, Ben 40", slots(pages[3]));
+		Assert.Equal("Player 0, Eve 300, Anna 250", slots(pages[4]));
+		// The player's score is stored beside the friends'.
+		Assert.Contains("local_user\tPlayer\t0", File.ReadAllText(Path.Combine(folder, "facebook.scores")));
+	}
+
 	/// <summary>Job 13: a round submits its scores, the world scores show on the level select, garage
 	/// and shop visits unlock their achievements, the leaderboards and achievements screens open.</summary>
 	[Fact]

@@ -1,6 +1,7 @@
-// Stands in for the Facebook SDK (the static FB API) behind FacebookController; a plain stand-in, no real service here: the log-in succeeds on this machine, and scores and posts are kept in memory for this run.
+// Stands in for the Facebook SDK (the static FB API) behind FacebookController; a plain stand-in, no real service here: the log-in succeeds on this machine, posts are kept in memory for this run, and the server's score store is a small working replacement, the file facebook.scores in the current folder.
 using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 
 namespace Facebook
@@ -16,16 +17,16 @@ namespace Facebook
     }
 
     /// <summary>
-    /// One local user and nobody else: the scores list holds only what this user submitted, so
-    /// there are no friends' scores.
+    /// One local user; the score store, facebook.scores, holds a user a line (id, name and score,
+    /// separated by tabs), and every other user in it is the local user's friend.
     /// </summary>
     public static class FB
     {
         const string localUserId = "local_user";
         const string localUserName = "Player";
+        const string scoresFile = "facebook.scores";
 
         static bool loggedIn;
-        static readonly Dictionary<string, FBScore> scores = new Dictionary<string, FBScore>();
         static readonly List<string> posts = new List<string>();
 
         public static bool IsLoggedIn
@@ -57,18 +58,23 @@ namespace Facebook
         }
 
         /// <summary>
-        /// Replaces the user's score; refused when not logged in.
+        /// Replaces the user's score in the store; refused when not logged in.
         /// </summary>
         public static void SubmitScore(int score, Action<bool> onResult)
         {
             bool ok = loggedIn;
             if (ok)
             {
-                FBScore entry = new FBScore();
-                entry.userId = localUserId;
-                entry.userName = localUserName;
-                entry.score = score;
-                scores[localUserId] = entry;
+                List<string> lines = new List<string>();
+                foreach (FBScore entry in ReadScores())
+                {
+                    if (entry.userId != localUserId)
+                    {
+                        lines.Add(entry.userId + "\t" + entry.userName + "\t" + entry.score);
+                    }
+                }
+                lines.Add(localUserId + "\t" + localUserName + "\t" + score);
+                File.WriteAllLines(scoresFile, lines);
                 Debug.Log("Facebook: score " + score + " submitted");
             }
             if (onResult != null)
@@ -82,11 +88,7 @@ namespace Facebook
         /// </summary>
         public static void GetScores(Action<List<FBScore>> onResult)
         {
-            List<FBScore> list = new List<FBScore>();
-            if (loggedIn)
-            {
-                list.AddRange(scores.Values);
-            }
+            List<FBScore> list = loggedIn ? ReadScores() : new List<FBScore>();
             if (onResult != null)
             {
                 onResult(list);
@@ -115,6 +117,32 @@ namespace Facebook
             {
                 onResult(new Texture2D(50, 50));
             }
+        }
+
+        /// <summary>
+        /// Every well-formed line of the store; none before the first score is stored.
+        /// </summary>
+        static List<FBScore> ReadScores()
+        {
+            List<FBScore> list = new List<FBScore>();
+            if (!File.Exists(scoresFile))
+            {
+                return list;
+            }
+            foreach (string line in File.ReadAllLines(scoresFile))
+            {
+                string[] fields = line.Split('\t');
+                int score;
+                if (fields.Length == 3 && int.TryParse(fields[2], out score))
+                {
+                    FBScore entry = new FBScore();
+                    entry.userId = fields[0];
+                    entry.userName = fields[1];
+                    entry.score = score;
+                    list.Add(entry);
+                }
+            }
+            return list;
         }
 
         static void Post(string post, Action<bool> onResult)
