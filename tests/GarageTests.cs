@@ -116,7 +116,11 @@ public class GarageTests
 		var actions = new System.Collections.Generic.List<string> { "tap:GarageButton" };
 		for (int i = 0; i < 7; i++) actions.Add("tap:EnginePowerPlusButton");
 		actions.AddRange(new[] { "screen", "tap:ResetTuningButton", "screen" });
-		for (int i = 0; i < 7; i++) actions.AddRange(i == 1 ? new[] { "tap:EnginePowerMinusButton", "screen" } : new[] { "tap:EnginePowerMinusButton" });
+		for (int i = 0; i < 7; i++)
+		{
+			actions.Add("tap:EnginePowerMinusButton");
+			if (i == 1) actions.Add("screen");
+		}
 		actions.Add("screen");
 		var hp = Regex.Matches(Play.Start(actions.ToArray()), @"HorsePowerText = (\d+) hp");
 		Assert.Equal(4, hp.Count);
