@@ -83,6 +83,7 @@ public static class MainScene
 		colors.activeBorderColor = Color.white;
 		colors.inactiveBorderColor = Color.gray;
 		colors.Ambient = Color.gray;
+		colors.AmbientOn = true;
 
 		var gfx = Kit.Obj("PerformaceCheck", managers.transform);
 		var particles = Kit.Obj("GfxParticles", gfx.transform);
@@ -351,7 +352,7 @@ public static class MainScene
 		var swap = Button<ModeSwap>("ModeSwapButton", panel, 20f, -14f, null);
 		swap.gameObject.AddComponent<TextMesh>();
 		swap.gameObject.AddComponent<TextSwap>();
-		swap.modesStrings = new string[] { "ARCADE" };
+		swap.modesStrings = new string[] { "ARCADE", "FREE RIDE" };
 
 		// The star deal of the chosen level: reward per star, or "rewarded" once earned.
 		var deal = Kit.Obj("DealPanel", panel, new Vector3(0f, -2f, 0f));

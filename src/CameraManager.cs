@@ -34,10 +34,9 @@ public class CameraManager : MonoBehaviour
     public CameraMenuParametrs summaryScreen;
 
     /// <summary>
-    /// Ids of viewpoints reached by forward navigation. Back takes ids out of it in the order they
-    /// were added.
+    /// Ids of viewpoints left by forward navigation. Back takes the last one left first.
     /// </summary>
-    Queue<int> backList = new Queue<int>();
+    Stack<int> backList = new Stack<int>();
 
     public static CameraManager instance
     {
@@ -143,12 +142,12 @@ public class CameraManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Dequeue throws InvalidOperationException when the queue is empty. A back move is not queued
+    /// Pop throws InvalidOperationException when the stack is empty. A back move is not pushed
     /// again.
     /// </summary>
     public void Back()
     {
-        ChangeCamera(backList.Dequeue(), true);
+        ChangeCamera(backList.Pop(), true);
     }
 
     public void ChangeCamera(int _id, bool back = false)
@@ -156,7 +155,7 @@ public class CameraManager : MonoBehaviour
         BloonOnCameraMove.intensity = 1f;
         if(!back)
         {
-            backList.Enqueue(_id);
+            backList.Push(id);
         }
         id = _id;
         // The viewpoint's flags are read after id is set, so super_fast and speed come from the

@@ -17,10 +17,8 @@ public class CarAttractor : MonoBehaviour
     private void Update()
     {
         Vector3 vector3 = base.transform.position - CurrentCar.transform.position;
-        // Keeps only the horizontal offset; the car's own height is put in y, so the pull also
-        // pushes upward by its height.
-        vector3 = (vector3.x * Vector3.right) + (vector3.z * Vector3.forward) 
-            + (CurrentCar.transform.position.y * Vector3.up);
+        // Keeps only the horizontal offset, so the pull is on the ground plane.
+        vector3 = (vector3.x * Vector3.right) + (vector3.z * Vector3.forward);
         float single = Vector3.Dot(CurrentCar.rigidBody.angularVelocity, Vector3.up);
         Vector3 vector31 = Vector3.Cross(base.transform.right, CurrentCar.transform.right);
         float single1 = Vector3.Dot(vector31, Vector3.up);

@@ -694,8 +694,9 @@ public class CarControl : MonoBehaviour
         
         if(motorSlip != 0)
         {
-            // Ten times the signed slip; e.g. full reverse with motorMax 1 gives -10.
-            Wheel.motorInput = 10 * motorSlip;
+            // Ten times the signed, traction-limited slip; e.g. full reverse at rest with motorMax 1
+            // and peak slip 1 gives -10.
+            Wheel.motorInput = 10 * motorInputSlip;
         }
         else
         {

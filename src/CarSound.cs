@@ -23,6 +23,8 @@ public class CarSound : MonoBehaviour
 
     private bool inAir;
 
+    private float Engine01_pitch = 1f;
+
     private float Engine02_pitch = 1f;
 
     public List<AudioSource> allAoudiosorces = new List<AudioSource>();
@@ -104,9 +106,11 @@ public class CarSound : MonoBehaviour
             this.Slip01.pitch = Time.timeScale * Mathf.Clamp(0.4f * DriftOutput.drift + this.carControl.motorInput / 2f, 0.6f, 1.25f) * 0.5f * (1f + 0.25f * this.handbrake);
             // Perlin noise on the x position adds up to 0.05 of pitch wobble around 0.8.
             float single = 0.8f + 0.05f * Mathf.PerlinNoise(this.carControl.transform.position.x * 0.1f, 0f);
-            this.Engine01.pitch = Time.timeScale * Mathf.Lerp(this.Engine01.pitch, Mathf.Clamp(this.carControl.motorInput * 10f, 0.6f, 1.5f), Time.deltaTime);
-            this.Engine02_pitch = Time.timeScale * Mathf.Lerp(this.Engine02_pitch, Mathf.Clamp(Mathf.Abs(this.carControl.forwardSpeed / 30f) * this.carControl.motorInput * 1.3f, 0.8f, 1.5f), (1.5f - this.carControl.motorInput) * Time.deltaTime);
-            this.Engine02.pitch = single * this.Engine02_pitch;
+            // The eased pitches are kept unscaled; the time scale applies once, to what plays.
+            this.Engine01_pitch = Mathf.Lerp(this.Engine01_pitch, Mathf.Clamp(this.carControl.motorInput * 10f, 0.6f, 1.5f), Time.deltaTime);
+            this.Engine01.pitch = Time.timeScale * this.Engine01_pitch;
+            this.Engine02_pitch = Mathf.Lerp(this.Engine02_pitch, Mathf.Clamp(Mathf.Abs(this.carControl.forwardSpeed / 30f) * this.carControl.motorInput * 1.3f, 0.8f, 1.5f), (1.5f - this.carControl.motorInput) * Time.deltaTime);
+            this.Engine02.pitch = Time.timeScale * single * this.Engine02_pitch;
             this.Engine02.volume = Mathf.Lerp(this.Engine02.volume, 0.65f * Mathf.Clamp((this.carControl.motorInput - 0.2f) * 2f, 0f, 2f), 6f * Time.deltaTime);
             // Engine01 fades as Engine02 grows; at Engine02 volume 0 it plays at 0.5625.
             this.Engine01.volume = 0.5625f * (1f - this.Engine02.volume);

@@ -47,6 +47,11 @@ public class Cash_or_Bullet_Text : MonoBehaviour
         this.UpdateSelf();
     }
 
+    private void OnDestroy()
+    {
+        EventDispatcherMainMenu.Update -= new EventDispatcherMainMenu.EventHandler(this.UpdateText);
+    }
+
     private void SetIconString()
     {
         if (!this.print_icon)

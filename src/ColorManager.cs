@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Holds shared GUI colors; the ambient light is set from it at start.
+/// Holds shared GUI colors; the ambient light is set from it at start when AmbientOn.
 /// </summary>
 [ExecuteInEditMode]
 public class ColorManager : SingletonBehaviour<ColorManager>
@@ -28,7 +28,9 @@ public class ColorManager : SingletonBehaviour<ColorManager>
 
     private void Start()
     {
-        // The ambient is set even when AmbientOn is false.
-        RenderSettings.ambientLight = this.Ambient;
+        if (this.AmbientOn)
+        {
+            RenderSettings.ambientLight = this.Ambient;
+        }
     }
 }

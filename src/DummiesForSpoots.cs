@@ -118,14 +118,14 @@ public class DummiesForSpoots : MonoBehaviour {
         } else {
             while (true) {
                 dummy = RandomDummy();
-                // previous is set to the same dummy just picked, so the distance test is always
-                // zero and the loop always ends after one pick.
-                previous = dummy;
-                if (!(Vector3.Distance(dummy.position, previous.position) > distance * 20)) {
+                // Picks again until the dummy lies within distance * 20 of the previous one, the
+                // reach growing by 1.22 each try; the first pick after Reset is taken as it is.
+                if (previous == null || !(Vector3.Distance(dummy.position, previous.position) > distance * 20)) {
                     break;
                 }
                 distance *= 1.22f;
             }
+            previous = dummy;
         }
         return dummy;
     }

@@ -10,9 +10,9 @@ public class EnableEffect : MonoBehaviour {
 
     void Awake() {
         positionGoal = transform.localPosition;
-        // Starts moveScale units along the object's right axis and slides back to where it was
-        // placed.
-        startPosition = positionGoal + transform.right *moveScale;
+        // Starts moveScale units along the object's right axis (in the parent's space, as
+        // localPosition is) and slides back to where it was placed.
+        startPosition = positionGoal + transform.localRotation * Vector3.right *moveScale;
     }
 
     void OnEnable() {

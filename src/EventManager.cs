@@ -64,9 +64,9 @@ public class SingleEventPerDay
     {
         get
         {
-            // Consume stores midnight of today, so this becomes true at 23:00 the next day, not 23
-            // hours after use.
-            if ((DateTime.Now - lastTime).TotalHours > 23.0)
+            // Consume stores midnight of today, so this becomes true at midnight, the next day, not
+            // 24 hours after use.
+            if ((DateTime.Now - lastTime).TotalHours >= 24.0)
                 return true;
             return false;
         }

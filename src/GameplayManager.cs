@@ -134,7 +134,7 @@ public class GameplayManager : SingletonBehaviour<GameplayManager>
 
         // 0.0004 marks the paused scale; a second pause does not overwrite the saved speed with
         // it.
-        if (lastTime != 0.0004f)
+        if (Time.timeScale != 0.0004f)
         {
             lastTime = Time.timeScale;
         }

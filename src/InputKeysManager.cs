@@ -12,14 +12,14 @@ public class InputKeysManager : SingletonBehaviour<InputKeysManager>
     {
         // Real time: under pause (time scale 0.0004) a scaled lock would hold back for minutes.
         lockTime -= Time.unscaledDeltaTime;
-        if (lockTime < 0 && Input.GetKey(KeyCode.Escape))
+        if (lockTime < 0 && Input.GetKeyDown(KeyCode.Escape))
         {
 
             // Ignored during loading screens so navigation never interrupts a load.
             if (MainMenuManager.IsInLoadingScreen)
                 return;
             
-            // 0.25 s lock so one held press does not toggle twice.
+            // A held press counts once (GetKeyDown); the 0.25 s lock spaces the presses.
             lockTime = 0.25f;
             if (SingletonBehaviour<GameplayManager>.instance.gameplayOn)
             {

@@ -46,7 +46,7 @@ public class OldLeaderboards
 		if (!haveOldScores)
 			return;
 		
-		// The summed total is never stored; only the per-season dictionaries keep the results.
+		// The per-season dictionaries keep the results and TotalScore their sum.
 		int total = 0;
 		for (int season = 0; season < 7; season++)
 		{
@@ -64,6 +64,7 @@ public class OldLeaderboards
 			total += scoreSeason;
 
 		}
+		TotalScore = total;
 
 	}
 }

@@ -28,6 +28,15 @@ public class MenuObjectListener : MonoBehaviour
     }
 
     /// <summary>
+    /// Every listener, subclasses included, leaves the static events when it is destroyed.
+    /// </summary>
+    void OnDestroy()
+    {
+        EventDispatcherMainMenu.Show -= Show;
+        EventDispatcherMainMenu.Hide -= Hide;
+    }
+
+    /// <summary>
     /// Takes the id of the nearest CameraMenuParametrs among the parents. It is read again on
     /// every event, so a renumbering by CameraManager after this call is followed.
     /// </summary>

@@ -101,6 +101,12 @@ public class MeshSpoot : MonoBehaviour
 		BulidMesh();
 	}
 
+	void OnDestroy()
+	{
+		// The mesh BulidMesh made is this component's own.
+		DestroyImmediate(ms);
+	}
+
 	void Iter()
 	{
 		verticles[0] = new Vector3(0, 0, 0);

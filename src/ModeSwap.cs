@@ -46,7 +46,7 @@ public class ModeSwap : MenuButton
 
     public override void OnTouch()
     {
-        GetId();
+        IterId();
 
         SetText();
 

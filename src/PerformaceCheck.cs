@@ -54,9 +54,10 @@ public class PerformaceCheck : SingletonBehaviour<PerformaceCheck> {
 		ovverdrived_high = id == 2;
 		ovverdrived_ultra = id == 3;
 
-		// In auto mode the flags set by Update are kept.
+		// In auto mode gfx_high set by Update is kept; ultra is only ever forced.
 		if(auto)
 		{
+			gfx_ultra = false;
 		}else
 		{
 			gfx_high = ovverdrived_high;

@@ -41,9 +41,9 @@ public class RandomVertexColor : MonoBehaviour {
 			{
 				refresh = false;
 				
-				colors = new Color[mf.mesh.colors.Length];
+				colors = new Color[mf.mesh.vertices.Length];
 				float noise;
-				for(int i = 0, n = mf.mesh.colors.Length ; i < n ; i++)
+				for(int i = 0, n = mf.mesh.vertices.Length ; i < n ; i++)
 				{
 					// Noise blends coarse and 4x finer Perlin by fractal. Below 0.5 it fades from
 					// white to color_mid, and above that from color_mid to black.

@@ -21,7 +21,7 @@ public class Score : MonoBehaviour
         set
         {
             _cash = value;
-            PlayerPrefs.SetInt("cash", cash);
+            PlayerPrefs.SetInt("cash", _cash);
             EventDispatcherMainMenu.UpdateCash();
         }
     }

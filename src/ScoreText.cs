@@ -13,6 +13,11 @@ public class ScoreText : MonoBehaviour
         EventDispatcherMainMenu.Update += UpdateText;
     }
 
+    void OnDestroy()
+    {
+        EventDispatcherMainMenu.Update -= UpdateText;
+    }
+
     void UpdateText(int _id)
     {
         if (_id == id)

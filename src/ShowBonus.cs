@@ -21,8 +21,9 @@ public class ShowBonus : MonoBehaviour
 	void OnEnable () 
     {
         // Raising UpdateBonusObjects re-runs this handler, which refreshes visibility for every
-        // enabled instance. OnDisable removes the subscription so disabled objects are not
-        // refreshed.
+        // enabled instance; removing first keeps one subscription however often it runs.
+        // OnDisable removes the subscription so disabled objects are not refreshed.
+        UpdateBonusObjects -= OnEnable;
         UpdateBonusObjects += OnEnable;
         bool is_bonus = IS_BONUS;
         

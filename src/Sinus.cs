@@ -53,8 +53,10 @@ public class Sinus :MonoBehaviour {
 		
 		// Increment is recomputed per buffer, and the same value is reused by Update.
 		increment = freq * 2.0f * Mathf.PI / sampling_frequency;
+		// Samples are interleaved by channel: the phase advances once a frame, and every channel of
+		// the frame gets the same sample.
 		for (int i = 0; i < data.Length; i++) {
-			phase = phase + increment;
+			if (i % channels == 0) phase = phase + increment;
 			data[i]= Generate(phase);
 		}
 	}

@@ -165,10 +165,13 @@ public class TalvemexInputManager : MonoBehaviour
 			{
 				this.UpdateHold(touch.position);
 			}
-			else if (touch.phase == TouchPhase.Ended && touch.fingerId == 0)
+			else if (touch.phase == TouchPhase.Ended)
 			{
 				this.UpdateTouchEnd(touch.position);
-				this.UpdateSwipeEnd(touch.position);
+				if (touch.fingerId == 0)
+				{
+					this.UpdateSwipeEnd(touch.position);
+				}
 			}
 		}
 	}

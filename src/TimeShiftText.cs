@@ -16,6 +16,10 @@ private TextMesh text;
 								// first event.
 								UpdateText(id);
 				}
+
+				void OnDestroy () {
+					EventDispatcherMainMenu.Update -= UpdateText;
+				}
 public bool prefix;
 
 int id  = 112;

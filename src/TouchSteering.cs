@@ -342,13 +342,10 @@ public class TouchSteering : SingletonBehaviour<TouchSteering> {
 
 		
 		//adjust stearing for different steeringMax values
-		buttonSteerValue *= 
-			0.9f+0.1f*CurrentCar.carControl.steerMax/70f;
-
-		// buttonSteerValue has just been multiplied by 0.9+0.1*steerMax/70: ×1.0 for a steerMax of
-		// 70 and ×0.95 for 35. The product is stored back, so the factor applies again on the next
-		// frame.
-		steerValue = buttonSteerValue;
+		// steerValue is buttonSteerValue times 0.9+0.1*steerMax/70: ×1.0 for a steerMax of 70 and
+		// ×0.95 for 35. buttonSteerValue itself stays unscaled, so the factor applies once.
+		steerValue = buttonSteerValue *
+			(0.9f+0.1f*CurrentCar.carControl.steerMax/70f);
 
 
 		if(CurrentCar.carControl.forwardSpeed < 0.8f)

@@ -55,9 +55,9 @@ public class TransformOnEnable : MonoBehaviour {
 			transform.localPosition = Vector3.Lerp(transform.localPosition, goal, speed*Time.deltaTime);
 		}
 		
-		// Finished once the squared distance to goal drops below a fifth of the squared distance
-		// between goal and offset; with goal zero and offset (10,0,0), within about 4.47 units.
-		if (Vector3.SqrMagnitude(transform.localPosition - goal) < Vector3.SqrMagnitude(goal - offset)/5){
+		// Finished once the squared distance to goal drops below a fifth of the squared offset;
+		// with offset (10,0,0), within about 4.47 units.
+		if (Vector3.SqrMagnitude(transform.localPosition - goal) < Vector3.SqrMagnitude(offset)/5){
 			finishedAnimation = true;
 		}
 	}

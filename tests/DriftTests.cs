@@ -42,8 +42,8 @@ public class DriftTests
 	public void StoppingInTheParkingSpotAfterADriftPaysTheBonus()
 	{
 		// Level 3 of season 1 (Drift Parking): a sliding turn into the spot, then the handbrake.
-		var output = Play.Start("tap:PlayButton", Season1, "tap:Level3", "tap:StartButton", "tilt:-0.13:0",
-			"hold:GasPedal:3.05", "tilt:1:0", "hold:GasPedal:1.4", "tilt:0.9:0", "hold:GasPedal:2.5", "tilt:-0.3:0",
+		var output = Play.Start("tap:PlayButton", Season1, "tap:Level3", "tap:StartButton", "tilt:-0.1:0",
+			"hold:GasPedal:3.05", "tilt:0.86:0", "hold:GasPedal:1.4", "tilt:0.77:0", "hold:GasPedal:2.5", "tilt:-0.26:0",
 			"hold:Handbrake:1.5", "tilt:0:0", "screen", "tap:PauseButton", "tap:ExitButton", "screen",
 			"tap:SkipButton", "tap:PlayButton", "tap:Level3", "tap:StartButton", "hold:GasPedal:3.4",
 			"hold:Handbrake:4", "screen", "tap:PauseButton", "tap:ExitButton", "screen");

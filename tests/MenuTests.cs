@@ -124,4 +124,40 @@ public class MenuTests
 		Assert.Contains("button: PlayButton", hidden);
 		Assert.DoesNotContain("Dev", hidden);
 	}
+
+	[Collection("in-process")]
+	public class InThisProcess
+	{
+		/// <summary>Job 11: from forced ultra back to auto, the ultra particles go.</summary>
+		[Fact]
+		public void GraphicsBackToAutoAfterUltraDropsTheUltraParticles()
+		{
+			RoundTests.MainScene();
+			var check = PerformaceCheck.Instance;
+			float auto = check.particleEmiter.maxEmission;
+			PerformaceCheck.id = 3;
+			check.ChangeMode();
+			Assert.Equal(40f, check.particleEmiter.maxEmission);
+			PerformaceCheck.id = 0;
+			check.ChangeMode();
+			for (int i = 0; i < 120; i++) UnityEngine.Host.RunFrame(); // auto measures the frames again
+			Assert.Equal(auto, check.particleEmiter.maxEmission);
+		}
+
+		/// <summary>A scene's labels and menu listeners leave the menu events when it goes.</summary>
+		[Fact]
+		public void ASecondSceneLeavesNoHandlerOfTheFirstOnTheMenuEvents()
+		{
+			RoundTests.MainScene();
+			RoundTests.MainScene();
+			foreach (var name in new[] { "Show", "Hide", "Update" })
+			{
+				var handlers = (Delegate)typeof(EventDispatcherMainMenu).GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).GetValue(null);
+				foreach (var handler in handlers.GetInvocationList())
+				{
+					Assert.True((UnityEngine.Object)handler.Target, name + " keeps a destroyed " + handler.Method.DeclaringType);
+				}
+			}
+		}
+	}
 }

@@ -100,7 +100,7 @@ public class RoundTests
 
 	// ---- rules (in this process) --------------------------------------------------------------
 
-	static void MainScene()
+	internal static void MainScene()
 	{
 		CarsContainer.list_inicialized = false; // as in a fresh start
 		InProcess.Scene(global::MainScene.Build);
@@ -217,5 +217,34 @@ public class RoundTests
 		CarMain.constantBrake = true;
 		Assert.Equal("1 1 0.8 0 0", input(1f, 0, 0, 0, false));
 		CarMain.constantBrake = false;
+	}
+
+	[Fact]
+	public void DriveSlipIsTractionLimitedAndEnginePitchTakesTheTimeScaleOnce()
+	{
+		MainScene();
+		var car = CurrentCar.carControl;
+		var traction = typeof(CarControl).GetMethod("ApplyTraction", BindingFlags.NonPublic | BindingFlags.Instance);
+		car.motorMax = 3f; // past the rear tyre's peak slip (1)
+		traction.Invoke(car, new object[] { car.WheelRL, 3f, 0f, 0f });
+		// At rest the drive is held to the peak slip: ten times 1, not ten times 3.
+		Assert.Equal(10f, car.WheelRL.motorInput, 3);
+
+		CarSound.active = true;
+		Time.timeScale = 0.3f;
+		for (int i = 0; i < 120; i++) Host.RunFrame();
+		// 0.3 times the eased pitch (between 0.6 and 1), not scaled again every frame.
+		Assert.InRange(car.GetComponent<CarSound>().Engine01.pitch, 0.18f, 0.3f);
+		Time.timeScale = 1f;
+	}
+
+	[Fact]
+	public void CashSetBeforeItsFirstReadIsKept()
+	{
+		MainScene();
+		typeof(Score).GetField("cash_loaded", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false); // as in a fresh start
+		Score.cash = 500;
+		Assert.Equal(500, Score.cash);
+		Assert.Equal(500, PlayerPrefs.GetInt("cash"));
 	}
 }

@@ -33,13 +33,13 @@ public class SeasonTests
 	[Fact]
 	public void LevelSelectShowsSeasonsTilesDealAndWorldScores()
 	{
-		var o = Play.In(Folder("leaderboardsv2.season1.0", "100"), "tap:PlayButton", "screen", "tap:NextSeasonButton",
+		var o = Play.In(Folder("leaderboardsv2.season1.0", "100"), "tap:PlayButton", "screen", "tap:ModeSwapButton", "tap:NextSeasonButton",
 			"tap:Level2", "screen", "tap:NextSeasonButton", "screen", "tap:NextSeasonButton", "screen",
 			"tap:PreviousSeasonButton", "tap:PreviousSeasonButton", "tap:StartButton", "tap:PauseButton", "tap:ExitButton",
 			"tap:SkipButton", "tap:PlayButton", "screen");
 		InOrder(o, "SeasonTitle = TUTORIAL – Basics", "ModeSwapButton = ARCADE",
 			"SeasonTitle = SEASON 01 – Docks", "SeasonScoreText = 100", "WorldSeasonScore = N/A", "button: FreeRideButton",
-			"button: StartButton", "DealScoreNeeded1 = 50", "DealReward1 = + 150", "TileScore = 100",
+			"button: StartButton", "ModeSwapButton = FREE RIDE", "DealScoreNeeded1 = 50", "DealReward1 = + 150", "TileScore = 100",
 			"SeasonTitle = SEASON 02 – Airfield", "SeasonUnlockText = TO UNLOCK: " + Quad + "150 from previous season",
 			"Locker = LOCKED", "SeasonTitle = SOON MORE LEVELS!", "Wip = SOON",
 			"score 100 submitted to season1", "SeasonTitle = SEASON 01 – Docks", "WorldSeasonScore = 100",

@@ -74,8 +74,8 @@ public class CarWheel : MonoBehaviour
 
     /// <summary>
     /// Signed drive slip (m/s): the motor turns the tread this much faster than the ground (negative
-    /// in reverse). CarControl sends 10 * pedal * motorMax, far past the forward curve's asymptote
-    /// slip, so full gas spins the driven tyres; the drive is the curve's value there (times
+    /// in reverse). CarControl sends ten times its traction-limited slip (full gas: ten times the
+    /// curve's peak slip), past the forward curve's asymptote slip, so full gas spins the driven tyres; the drive is the curve's value there (times
     /// motorForceFactor) and the tyre keeps only sidewaysDriftFriction of its sideways grip.
     /// </summary>
     public float motorInput = 0.0f;
