@@ -130,6 +130,7 @@ public class FriendsPanel : MonoBehaviour
                         panels[i].playerNameMesh.text = SingletonBehaviour<FacebookController>.Instance.leaderboardsList[j].name;
                         panels[i].score.text = SingletonBehaviour<FacebookController>.Instance.leaderboardsList[j].score.ToString();
                         panels[i].playerId = SingletonBehaviour<FacebookController>.Instance.leaderboardsList[j].id;
+                        panels[i].isActive = true;
                         if(gameObject.activeInHierarchy)
                         {
                             

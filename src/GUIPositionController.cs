@@ -16,6 +16,9 @@ public class GUIPositionController : MonoBehaviour {
 	}
 	
 	void Start() {
+		// Without a parent there is nothing to place against, as in UpdateController.
+		if(parent == null)
+			return;
 		var controller2 = parent.transform.position;
 		// For this first placement PositionOffset is ignored, so the children's UpdateElement
 		// calls run while this object is exactly one unit along parent.forward.

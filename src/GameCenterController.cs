@@ -36,6 +36,7 @@ public class GameCenterController : SingletonBehaviour<GameCenterController>
 
 	void Awake()
 	{
+		_dontAuthenticateOnStart = PlayerPrefs.GetInt("GameCenterDontAuthenticate", 0) == 1;
 	}
 
 	void Start()

@@ -129,6 +129,11 @@ public class MoreGamesFunkyButton : MonoBehaviour
 		ShowNewGame = delegate() {Application.OpenURL(MoreGamesController.instance.link); };
     }
 
+    void OnDestroy()
+    {
+        MoreGamesController.MoreGamesDownloaded -= OnDownloadedAction;
+    }
+
     /// <summary>
     /// With a non-NONE goal and downloaded more games, the random roll is made again on each
     /// enable. The final ForcedChangeState reapplies whatever goal is left.
