@@ -30,10 +30,6 @@ public class Car : PlayerItem
     /// </summary>
     public List<carStat> stats = new List<carStat>();
 
-    public Car()
-    {
-    }
-
     /// <summary>
     /// Follows the engine power stat: 10% more engine power shows 10% more hp. Rounded to
     /// hundredths, as the stat's float steps leave 239.99998 for 240.

@@ -10,10 +10,6 @@ public class CarAttractor : MonoBehaviour
 
     public float forceTorque = 10f;
 
-    public CarAttractor()
-    {
-    }
-
     private void Update()
     {
         Vector3 vector3 = base.transform.position - CurrentCar.transform.position;

@@ -10,10 +10,6 @@ public class CarPaint : PlayerItem
 
     public GameObject[] extraObjects = new GameObject[0];
 
-    public CarPaint()
-    {
-    }
-
     protected override string kind
     {
         get

@@ -9,8 +9,4 @@ public class CarParametrs : MonoBehaviour
     public int id_prefsCopy;
 
     public int default_wheel_size = 4;
-
-    public CarParametrs()
-    {
-    }
 }

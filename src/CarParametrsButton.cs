@@ -18,10 +18,6 @@ public class CarParametrsButton : MenuButton
         }
     }
 
-    public CarParametrsButton()
-    {
-    }
-
     public override void OnTouch()
     {
         if (this.change_type == CarParametrsButtonType.Increse)

@@ -40,10 +40,6 @@ public class CarSound : MonoBehaviour
 
     public float extraPitch;
 
-    public CarSound()
-    {
-    }
-
     private void Awake()
     {
         // Collects every AudioSource field on this class, Crash01 included, so mute and unmute

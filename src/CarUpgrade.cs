@@ -11,10 +11,6 @@ public class CarUpgrade : PlayerItem
     /// </summary>
     public GameObject upgradeObject;
 
-    public CarUpgrade()
-    {
-    }
-
     protected override string kind
     {
         get

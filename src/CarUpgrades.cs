@@ -13,10 +13,6 @@ public class CarUpgrades : MonoBehaviour, IItemsContainer
 
     public List<CarUpgrade> carUpgrades = new List<CarUpgrade>();
 
-    public CarUpgrades()
-    {
-    }
-
     public void Awake()
     {
         // Sorting in Awake puts currentId in sorted order before Load runs.

@@ -31,10 +31,6 @@ public class CarsContainer : SingletonBehaviour<CarsContainer>, IItemsContainer
         }
     }
 
-    public CarsContainer()
-    {
-    }
-
     public PlayerItem GetPlayerItem()
     {
         return this._cars_sorted_in_menu_order[this.id_current];

@@ -31,10 +31,6 @@ public class Cash_or_Bullet_Text : MonoBehaviour
         }
     }
 
-    public Cash_or_Bullet_Text()
-    {
-    }
-
     private void Awake()
     {
         this.SetIconString();

@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class ChangeCameraButton : MenuButton
 {
-    public ChangeCameraButton()
-    {
-    }
-
     private void Start()
     {
     }

@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class ChangeCameraTransform : MonoBehaviour
 {
-    public ChangeCameraTransform()
-    {
-    }
-
     private void Start()
     {
     }

@@ -18,10 +18,6 @@ public class ChangeCarpaint : MonoBehaviour, IItemsContainer
 
     public int currentId;
 
-    public ChangeCarpaint()
-    {
-    }
-
     public void Awake()
     {
         // Sorting in Awake puts currentId in sorted order before Load runs.

@@ -13,10 +13,6 @@ public class ChangeContinueMenuButton : MenuButton
 
     public bool awaked;
 
-    public ChangeContinueMenuButton()
-    {
-    }
-
     private void Awake()
     {
         this.GetContinueMenuControlerFromParents();

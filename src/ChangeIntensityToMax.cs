@@ -15,10 +15,6 @@ public class ChangeIntensityToMax : MonoBehaviour
 
     public float alpha = 1f;
 
-    public ChangeIntensityToMax()
-    {
-    }
-
     private void Start()
     {
         string str = "_Color";

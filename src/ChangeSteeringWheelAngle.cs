@@ -7,10 +7,6 @@ public class ChangeSteeringWheelAngle : MenuButton
 {
     private TextMesh text;
 
-    public ChangeSteeringWheelAngle()
-    {
-    }
-
     private void Awake()
     {
         this.text = base.GetComponent<TextMesh>();

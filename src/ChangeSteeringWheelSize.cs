@@ -7,10 +7,6 @@ public class ChangeSteeringWheelSize : MenuButton
 {
     private TextMesh text;
 
-    public ChangeSteeringWheelSize()
-    {
-    }
-
     private void Awake()
     {
         this.text = base.GetComponent<TextMesh>();

@@ -22,10 +22,6 @@ public class ColorManager : SingletonBehaviour<ColorManager>
 
     public bool AmbientOn;
 
-    public ColorManager()
-    {
-    }
-
     private void Start()
     {
         if (this.AmbientOn)

@@ -13,10 +13,6 @@ public class ContinueMenuControler : MenuObjectListener
 
     private int menu_id;
 
-    public ContinueMenuControler()
-    {
-    }
-
     private void Awake()
     {
         // Starts hidden with every page off until OnShow.

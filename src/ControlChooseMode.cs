@@ -5,10 +5,6 @@ using UnityEngine;
 /// </summary>
 public class ControlChooseMode : MenuButton
 {
-    public ControlChooseMode()
-    {
-    }
-
     private void OnEnable()
     {
         this.SetMode();

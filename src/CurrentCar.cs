@@ -103,10 +103,6 @@ public class CurrentCar
         CurrentCar.inicialized = false;
     }
 
-    public CurrentCar()
-    {
-    }
-
     public static void Inicialize()
     {
         // Refresh runs only on the first access; SetCar calls Refresh itself each time the car

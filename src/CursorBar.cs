@@ -5,7 +5,4 @@ using UnityEngine;
 /// </summary>
 public class CursorBar : MonoBehaviour
 {
-    public CursorBar()
-    {
-    }
 }

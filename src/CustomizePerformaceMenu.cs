@@ -30,10 +30,6 @@ public class CustomizePerformaceMenu : MonoBehaviour
 
     public TextMesh[] textMeshesForButtons;
 
-    public CustomizePerformaceMenu()
-    {
-    }
-
     private void OnDisable()
     {
         // Closes all sections on disable; lastSelected is kept because null is not stored.

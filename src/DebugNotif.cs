@@ -5,7 +5,4 @@ using UnityEngine;
 /// </summary>
 public class DebugNotif : MonoBehaviour
 {
-    public DebugNotif()
-    {
-    }
 }

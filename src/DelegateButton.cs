@@ -10,10 +10,6 @@ public class DelegateButton : MenuButton
 
     private IDelegateForButton _IDelegateForButton;
 
-    public DelegateButton()
-    {
-    }
-
     public override void OnTouch()
     {
         if (this.ObjectWith_IDelegateForButton == null)

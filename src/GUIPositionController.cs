@@ -12,9 +12,6 @@ public class GUIPositionController : MonoBehaviour {
 	public GameObject parent;
 	public Vector3 PositionOffset=Vector3.zero;
 	
-	public GUIPositionController() {
-	}
-	
 	void Start() {
 		// Without a parent there is nothing to place against, as in UpdateController.
 		if(parent == null)

@@ -5,10 +5,6 @@ public class NormalnyRozklad : MonoBehaviour {
 	
 	List<float> floats = new List<float>();
 	
-	public NormalnyRozklad()
-	{
-	}
-	
 	/// <summary>
 	/// The mean of four uniform values lies in 0..1 and clusters around 0.5.
 	/// </summary>

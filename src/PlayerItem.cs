@@ -34,10 +34,6 @@ public class PlayerItem : MonoBehaviour, ISaveLoad, IBuyable, IComparable
     [HideInInspector]
     public DateTime end_promotion_time;
 
-    public PlayerItem()
-    {
-    }
-
     /// <summary>
     /// Name of the kind in the PlayerPrefs keys.
     /// </summary>

@@ -16,10 +16,6 @@ public class Rim : PlayerItem
     [HideInInspector]
     public RimsGroup rimGroup;
 
-    public Rim()
-    {
-    }
-
     protected override string kind
     {
         get

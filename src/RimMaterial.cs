@@ -8,10 +8,6 @@ public class RimMaterial : PlayerItem
 {
     public Material material;
 
-    public RimMaterial()
-    {
-    }
-
     protected override string kind
     {
         get

@@ -12,10 +12,6 @@ public class RimsGroup : MonoBehaviour, ISaveLoad, IComparable
 
     public List<Rim> objects_in_group = new List<Rim>();
 
-    public RimsGroup()
-    {
-    }
-
     /// <summary>
     /// E.g. "car_rimsgroup2" for the car with id_prefs 2.
     /// </summary>

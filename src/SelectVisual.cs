@@ -25,10 +25,6 @@ public class SelectVisual : MonoBehaviour
 
     public System.Action OnUnlocked;
 
-    public SelectVisual()
-    {
-    }
-
     /// <summary>
     /// Looked up on each use, so paints and upgrades follow whichever car is current. RIM_SIZE
     /// steps the rims container's size instead of its rims.

@@ -23,10 +23,6 @@ public class SpecialOffersManager : SingletonBehaviour<SpecialOffersManager>
     /// </summary>
     public ShowOffer[] offerButtons = new ShowOffer[0];
 
-    public SpecialOffersManager()
-    {
-    }
-
     /// <summary>
     /// Runs after the cars' ownership is loaded; owned cars are not on sale.
     /// </summary>

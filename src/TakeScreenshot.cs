@@ -1,9 +1,7 @@
 /*
- * An empty MonoBehaviour with only a parameterless constructor.
+ * An empty MonoBehaviour.
  */
 using UnityEngine;
 
 public class TakeScreenshot : MonoBehaviour {
-	public TakeScreenshot() {
-	}
 }
