@@ -21,7 +21,7 @@ public class Cash_or_Bullet_Text : MonoBehaviour
 
     private string icon = "<quad material=1 size=110 x=0.0 y=0.75 width=0.25 height=0.25 />";
 
-    private int id = 113;
+    private int id = (int)EventMainMenuId.CASH;
 
     private TextMesh text
     {

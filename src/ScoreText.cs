@@ -6,7 +6,7 @@ using UnityEngine;
 public class ScoreText : MonoBehaviour 
 {
     private TextMesh text;
-    private int  id = 111;
+    private int  id = (int)EventMainMenuId.SCORE;
     void Awake() 
     {
         text = GetComponent<TextMesh>();

@@ -22,7 +22,7 @@ private TextMesh text;
 				}
 public bool prefix;
 
-int id  = 112;
+int id  = (int)EventMainMenuId.TIMESHIFT;
 void UpdateText(int _id){
 	if(_id == id ) {
 		string s = string.Empty;
