@@ -28,23 +28,23 @@ public class CarUpgrades : MonoBehaviour, IItemsContainer
     {
         // The saved id is read through the first entry; if no entry has that id, currentId keeps
         // its previous value and nothing is shown.
-        int num = this.carUpgrades[0].Load();
-        int num1 = 0;
+        int savedId = this.carUpgrades[0].Load();
+        int index = 0;
         foreach (CarUpgrade carUpgrade in this.carUpgrades)
         {
             carUpgrade.LoadPossesion();
             carUpgrade.Hide();
         }
-        foreach (CarUpgrade carUpgrade1 in this.carUpgrades)
+        foreach (CarUpgrade carUpgrade in this.carUpgrades)
         {
-            if (carUpgrade1.id_prefs != num)
+            if (carUpgrade.id_prefs != savedId)
             {
-                num1++;
+                index++;
             }
             else
             {
-                this.currentId = num1;
-                carUpgrade1.Show();
+                this.currentId = index;
+                carUpgrade.Show();
                 break;
             }
         }
@@ -53,11 +53,9 @@ public class CarUpgrades : MonoBehaviour, IItemsContainer
     public void Next()
     {
         this.carUpgrades[this.currentId].Hide();
-        CarUpgrades currentId = this;
-        currentId.currentId = currentId.currentId + 1;
-        CarUpgrades carUpgrade = this;
+        this.currentId++;
         // Wraps around: on the last entry, Next goes to 0.
-        carUpgrade.currentId = carUpgrade.currentId % this.carUpgrades.Count;
+        this.currentId = this.currentId % this.carUpgrades.Count;
         this.carUpgrades[this.currentId].Show();
         this.Save();
     }
@@ -65,12 +63,10 @@ public class CarUpgrades : MonoBehaviour, IItemsContainer
     public void Previous()
     {
         this.carUpgrades[this.currentId].Hide();
-        CarUpgrades count = this;
-        count.currentId = count.currentId - 1;
-        CarUpgrades carUpgrade = this;
+        this.currentId--;
         // Adding Count first keeps the index from going negative: from 0 with 5 entries, it gives
         // 4.
-        carUpgrade.currentId = (carUpgrade.carUpgrades.Count + this.currentId) % this.carUpgrades.Count;
+        this.currentId = (this.carUpgrades.Count + this.currentId) % this.carUpgrades.Count;
         this.carUpgrades[this.currentId].Show();
         this.Save();
     }

@@ -47,17 +47,17 @@ public class CarsContainer : SingletonBehaviour<CarsContainer>, IItemsContainer
         // Sorting decides menu order; id_menu has to match the position in this list for SetCar
         // and current to agree.
         this._cars_sorted_in_menu_order.Sort();
-        foreach (Car _carsSortedInMenuOrder in this._cars_sorted_in_menu_order)
+        foreach (Car car in this._cars_sorted_in_menu_order)
         {
-            _carsSortedInMenuOrder.car.id_prefsCopy = _carsSortedInMenuOrder.id_prefs;
+            car.car.id_prefsCopy = car.id_prefs;
         }
         CarsContainer.list_inicialized = true;
     }
 
     public void LoadCarThatPlayerOwn()
     {
-        int num = this.cars[0].Load();
-        int num1 = 0;
+        int savedId = this.cars[0].Load();
+        int index = 0;
         foreach (Car car in this.cars)
         {
             car.LoadPossesion();
@@ -80,17 +80,17 @@ public class CarsContainer : SingletonBehaviour<CarsContainer>, IItemsContainer
                 AchievementsManager.Truck.Achieve(false);
             }
         }
-        foreach (Car car1 in this.cars)
+        foreach (Car car in this.cars)
         {
-            if (car1.id_prefs != num)
+            if (car.id_prefs != savedId)
             {
-                num1++;
+                index++;
             }
             else
             {
                 // id_current takes id_menu, an index into the sorted list, not the position in
                 // cars.
-                this.id_current = car1.id_menu;
+                this.id_current = car.id_menu;
                 break;
             }
         }
@@ -98,11 +98,9 @@ public class CarsContainer : SingletonBehaviour<CarsContainer>, IItemsContainer
 
     public void Next()
     {
-        CarsContainer idCurrent = this;
-        idCurrent.id_current = idCurrent.id_current + 1;
-        CarsContainer carsContainer = this;
+        this.id_current++;
         // Wraps with cars.Count, which is the same length as the sorted list.
-        carsContainer.id_current = carsContainer.id_current % this.cars.Count;
+        this.id_current = this.id_current % this.cars.Count;
         this.SetCar();
         this.Save();
         BloonOnCameraMove.intensity = 1f;
@@ -110,11 +108,9 @@ public class CarsContainer : SingletonBehaviour<CarsContainer>, IItemsContainer
 
     public void Previous()
     {
-        CarsContainer count = this;
-        count.id_current = count.id_current - 1;
-        CarsContainer carsContainer = this;
+        this.id_current--;
         // Adding Count first keeps the result non-negative: from 0 with 6 cars, it gives 5.
-        carsContainer.id_current = (carsContainer.cars.Count + this.id_current) % this.cars.Count;
+        this.id_current = (this.cars.Count + this.id_current) % this.cars.Count;
         this.SetCar();
         this.Save();
         BloonOnCameraMove.intensity = 1f;
@@ -127,16 +123,16 @@ public class CarsContainer : SingletonBehaviour<CarsContainer>, IItemsContainer
 
     public void SetCar()
     {
-        foreach (Car _carsSortedInMenuOrder in this._cars_sorted_in_menu_order)
+        foreach (Car car in this._cars_sorted_in_menu_order)
         {
             // Exactly one car stays active: the one whose id_menu equals id_current.
-            if (_carsSortedInMenuOrder.id_menu != this.id_current)
+            if (car.id_menu != this.id_current)
             {
-                _carsSortedInMenuOrder.car.gameObject.SetActive(false);
+                car.car.gameObject.SetActive(false);
             }
             else
             {
-                _carsSortedInMenuOrder.car.gameObject.SetActive(true);
+                car.car.gameObject.SetActive(true);
             }
         }
         // Refresh has to come before Setup and OnCarChanged so both see the new car.

@@ -32,21 +32,21 @@ public class ChangeCarpaint : MonoBehaviour, IItemsContainer
     public void Load()
     {
         // If the saved id matches no paint, currentId keeps its previous value.
-        int num = this.carPaints[0].Load();
-        int num1 = 0;
+        int savedId = this.carPaints[0].Load();
+        int index = 0;
         foreach (CarPaint carPaint in this.carPaints)
         {
             carPaint.LoadPossesion();
         }
-        foreach (CarPaint carPaint1 in this.carPaints)
+        foreach (CarPaint carPaint in this.carPaints)
         {
-            if (carPaint1.id_prefs != num)
+            if (carPaint.id_prefs != savedId)
             {
-                num1++;
+                index++;
             }
             else
             {
-                this.currentId = num1;
+                this.currentId = index;
                 break;
             }
         }
@@ -55,22 +55,18 @@ public class ChangeCarpaint : MonoBehaviour, IItemsContainer
 
     public void Next()
     {
-        ChangeCarpaint currentId = this;
-        currentId.currentId = currentId.currentId + 1;
-        ChangeCarpaint changeCarpaint = this;
+        this.currentId++;
         // Wraps around: on the last paint, Next goes to 0.
-        changeCarpaint.currentId = changeCarpaint.currentId % this.carPaints.Count;
+        this.currentId = this.currentId % this.carPaints.Count;
         this.SetMaterial();
         this.Save();
     }
 
     public void Previous()
     {
-        ChangeCarpaint count = this;
-        count.currentId = count.currentId - 1;
-        ChangeCarpaint changeCarpaint = this;
+        this.currentId--;
         // Adding Count first keeps the index from going negative.
-        changeCarpaint.currentId = (changeCarpaint.carPaints.Count + this.currentId) % this.carPaints.Count;
+        this.currentId = (this.carPaints.Count + this.currentId) % this.carPaints.Count;
         this.SetMaterial();
         this.Save();
     }
@@ -86,15 +82,14 @@ public class ChangeCarpaint : MonoBehaviour, IItemsContainer
 
     private void SetMaterial()
     {
-        foreach (GameObject gameObject in this.gfxObject_carpaint)
+        foreach (GameObject paintObject in this.gfxObject_carpaint)
         {
-            gameObject.renderer.material = this.carPaints[this.currentId].material;
+            paintObject.renderer.material = this.carPaints[this.currentId].material;
         }
         // All extra objects are hidden first, so only the extras of the chosen paint stay visible.
-        GameObject[] gfxExtraObjects = this.gfxExtraObjects;
-        for (int j = 0; j < gfxExtraObjects.Length; j++)
+        for (int j = 0; j < this.gfxExtraObjects.Length; j++)
         {
-            gfxExtraObjects[j].SetActive(false);
+            this.gfxExtraObjects[j].SetActive(false);
         }
         foreach (GameObject extraObject in this.carPaints[this.currentId].extraObjects)
         {

@@ -29,7 +29,6 @@ public class ChangeSteeringWheelAngle : MenuButton
 
     private void UpdateText()
     {
-        object[] steeringWheelAngle = new object[] { SingletonBehaviour<GuiManager>.Instance.angleSteeringWheel };
-        this.text.text = string.Format("{0:F0}", steeringWheelAngle);
+        this.text.text = string.Format("{0:F0}", SingletonBehaviour<GuiManager>.Instance.angleSteeringWheel);
     }
 }

@@ -29,8 +29,7 @@ public class ChangeSteeringWheelSize : MenuButton
 
     private void UpdateText()
     {
-        object[] sizeSteeringWheel = new object[] { SingletonBehaviour<GuiManager>.Instance.sizeSteeringWheel * 100f };
         // A size of 0.85 shows as "85%".
-        this.text.text = string.Format("{0:F0}%", sizeSteeringWheel);
+        this.text.text = string.Format("{0:F0}%", SingletonBehaviour<GuiManager>.Instance.sizeSteeringWheel * 100f);
     }
 }

@@ -20,10 +20,9 @@ public class ContinueMenuControler : MenuObjectListener
         this.GetIdFromCamera();
         EventDispatcherMainMenu.Show += new EventDispatcherMainMenu.EventHandler(this.Show);
         EventDispatcherMainMenu.Hide += new EventDispatcherMainMenu.EventHandler(this.Hide);
-        ObjectOfContinueMenu[] menus = this.Menus;
-        for (int i = 0; i < menus.Length; i++)
+        for (int i = 0; i < this.Menus.Length; i++)
         {
-            menus[i].gameObject.SetActive(false);
+            this.Menus[i].gameObject.SetActive(false);
         }
     }
 
@@ -36,10 +35,9 @@ public class ContinueMenuControler : MenuObjectListener
 
     public void CloseAll()
     {
-        ObjectOfContinueMenu[] menus = this.Menus;
-        for (int i = 0; i < menus.Length; i++)
+        for (int i = 0; i < this.Menus.Length; i++)
         {
-            menus[i].gameObject.SetActive(false);
+            this.Menus[i].gameObject.SetActive(false);
         }
     }
 
@@ -67,14 +65,13 @@ public class ContinueMenuControler : MenuObjectListener
 
     public void ShowMenus()
     {
-        ObjectOfContinueMenu[] menus = this.Menus;
-        for (int i = 0; i < menus.Length; i++)
+        for (int i = 0; i < this.Menus.Length; i++)
         {
-            ObjectOfContinueMenu objectOfContinueMenu = menus[i];
+            ObjectOfContinueMenu page = this.Menus[i];
             // All other pages are turned off before the current page is turned on.
-            if (objectOfContinueMenu != this.Menus[this.menu_id])
+            if (page != this.Menus[this.menu_id])
             {
-                objectOfContinueMenu.gameObject.SetActive(false);
+                page.gameObject.SetActive(false);
             }
         }
         this.Menus[this.menu_id].TurnOn();

@@ -45,12 +45,11 @@ public class CustomizePerformaceMenu : MonoBehaviour
 
     private void Open(GameObject include)
     {
-        GameObject[] gameObjectArray = this.allSections;
-        for (int i = 0; i < gameObjectArray.Length; i++)
+        for (int i = 0; i < this.allSections.Length; i++)
         {
-            GameObject gameObject = gameObjectArray[i];
+            GameObject section = this.allSections[i];
             // Only the section equal to include stays active; null closes all of them.
-            gameObject.gameObject.SetActive(gameObject == include);
+            section.gameObject.SetActive(section == include);
         }
         if (include != null)
         {
@@ -87,18 +86,16 @@ public class CustomizePerformaceMenu : MonoBehaviour
         // With no tab picked yet, every label is grey.
         if (include == null)
         {
-            TextMesh[] color = this.textMeshesForButtons;
-            for (int i = 0; i < color.Length; i++)
+            for (int i = 0; i < this.textMeshesForButtons.Length; i++)
             {
-                color[i].color = Color.gray;
+                this.textMeshesForButtons[i].color = Color.gray;
             }
             return;
         }
         this.lastButton = include;
-        TextMesh[] textMeshArray = this.textMeshesForButtons;
-        for (int j = 0; j < textMeshArray.Length; j++)
+        for (int j = 0; j < this.textMeshesForButtons.Length; j++)
         {
-            TextMesh textMesh = textMeshArray[j];
+            TextMesh textMesh = this.textMeshesForButtons[j];
             // A tab label is white only if it is the TextMesh on the chosen button.
             textMesh.color = (include.GetComponent<TextMesh>() != textMesh ? Color.gray : Color.white);
         }

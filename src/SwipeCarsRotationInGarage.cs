@@ -17,11 +17,10 @@ float locktime;
 public override void OnHold(Vector3 position) {
 
 
-    Vector3 vector = point - LastPositionVector;
-    vector.x = vector.x;
-    vector.z = 0;
-    vector.y = 0;
-    MoveVector = vector;
+    Vector3 offset = point - LastPositionVector;
+    offset.z = 0;
+    offset.y = 0;
+    MoveVector = offset;
 }
 
 void OnEnable(){

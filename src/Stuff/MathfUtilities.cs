@@ -77,7 +77,7 @@ namespace Stuff
 
 		public static Vector3 IntegerPart(Vector3 value)
 		{
-			return new Vector3((float) IntegerPart(value.x), (float) IntegerPart(value.y), (float) IntegerPart(value.z));
+			return new Vector3(IntegerPart(value.x), IntegerPart(value.y), IntegerPart(value.z));
 		}
 
 		public class RandomFromFrequencyDistribution
@@ -91,14 +91,14 @@ namespace Stuff
 			public RandomFromFrequencyDistribution(params float[] args)
 			{
 				this.distribution = args;
-				var num = 0f;
+				var total = 0f;
 				foreach (float arg in args)
 				{
-					num += arg;
+					total += arg;
 				}
 				for (int index = 0; index < args.Length; index++)
 				{
-					args[index] /= num;
+					args[index] /= total;
 				}
 			}
 
@@ -107,13 +107,13 @@ namespace Stuff
 				get
 				{
 					var count = this.distribution.Length;
-					var num = UnityEngine.Random.value;
+					var roll = UnityEngine.Random.value;
 					var sum = 0f;
 					for (int index = 0; index < count; index++)
 					{
 						// Index i wins when the roll falls in its cumulative band; falls back to
 						// 0.
-						if (num < this.distribution[index] + sum)
+						if (roll < this.distribution[index] + sum)
 						{
 							return index;
 						}
