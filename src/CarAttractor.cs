@@ -12,19 +12,19 @@ public class CarAttractor : MonoBehaviour
 
     private void Update()
     {
-        Vector3 vector3 = base.transform.position - CurrentCar.transform.position;
+        Vector3 offset = base.transform.position - CurrentCar.transform.position;
         // Keeps only the horizontal offset, so the pull is on the ground plane.
-        vector3 = (vector3.x * Vector3.right) + (vector3.z * Vector3.forward);
-        float single = Vector3.Dot(CurrentCar.rigidBody.angularVelocity, Vector3.up);
-        Vector3 vector31 = Vector3.Cross(base.transform.right, CurrentCar.transform.right);
-        float single1 = Vector3.Dot(vector31, Vector3.up);
+        offset = (offset.x * Vector3.right) + (offset.z * Vector3.forward);
+        float yawRate = Vector3.Dot(CurrentCar.rigidBody.angularVelocity, Vector3.up);
+        Vector3 torque = Vector3.Cross(base.transform.right, CurrentCar.transform.right);
+        float headingError = Vector3.Dot(torque, Vector3.up);
         // When the car already spins the same way as the heading error, the torque is flipped to
         // oppose that spin.
-        if (Mathf.Sign(single) == Mathf.Sign(single1))
+        if (Mathf.Sign(yawRate) == Mathf.Sign(headingError))
         {
-            vector31 = -vector31;
+            torque = -torque;
         }
-        CurrentCar.rigidBody.AddTorque(this.forceTorque * vector31);
-        CurrentCar.rigidBody.AddForce(vector3 * this.force);
+        CurrentCar.rigidBody.AddTorque(this.forceTorque * torque);
+        CurrentCar.rigidBody.AddForce(offset * this.force);
     }
 }

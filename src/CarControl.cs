@@ -347,13 +347,13 @@ public class CarControl : MonoBehaviour
     {
         // Negated yaw rate around world up; its sign is compared with the steer direction, and
         // Mathf.Sign treats 0 as +1.
-        float cos2 = -Vector3.Dot(this.rigidbody.angularVelocity,Vector3.up);
+        float negatedYawRate = -Vector3.Dot(this.rigidbody.angularVelocity,Vector3.up);
 
         float frontSidewaysGripL = 1.0f;
 
         // When steering opposes the yaw (countersteer) the grip value runs from 0.495 to 0.99 with
         // steer size; otherwise it falls with gas, from 1 at no gas to 0 at full gas.
-        if (Mathf.Sign(steerInput) != Mathf.Sign(cos2))
+        if (Mathf.Sign(steerInput) != Mathf.Sign(negatedYawRate))
         {
             frontSidewaysGripL = 0.99f * (0.5f + 0.5f*Mathf.Abs(steerInput));
         }

@@ -63,20 +63,20 @@ public class CarSound : MonoBehaviour
         }
         if (!CarSound.active)
         {
-            foreach (AudioSource allAoudiosorce in this.allAoudiosorces)
+            foreach (AudioSource source in this.allAoudiosorces)
             {
-                allAoudiosorce.mute = true;
+                source.mute = true;
             }
         }
         else
         {
-            foreach (AudioSource allAoudiosorce1 in this.allAoudiosorces)
+            foreach (AudioSource source in this.allAoudiosorces)
             {
-                allAoudiosorce1.mute = false;
+                source.mute = false;
                 // Crash01 is never played here, and it is muted again once the loop ends.
-                if (base.gameObject.activeSelf && allAoudiosorce1 != this.Crash01)
+                if (base.gameObject.activeSelf && source != this.Crash01)
                 {
-                    allAoudiosorce1.Play();
+                    source.Play();
                 }
                 this.Engine01.volume = 0.03f;
                 this.Engine02.volume = 0.03f;
@@ -101,12 +101,12 @@ public class CarSound : MonoBehaviour
             this.handbrake = Mathf.Lerp(this.handbrake, this.carControl.handbrakeInput, Time.deltaTime * 4f);
             this.Slip01.pitch = Time.timeScale * Mathf.Clamp(0.4f * DriftOutput.drift + this.carControl.motorInput / 2f, 0.6f, 1.25f) * 0.5f * (1f + 0.25f * this.handbrake);
             // Perlin noise on the x position adds up to 0.05 of pitch wobble around 0.8.
-            float single = 0.8f + 0.05f * Mathf.PerlinNoise(this.carControl.transform.position.x * 0.1f, 0f);
+            float pitchWobble = 0.8f + 0.05f * Mathf.PerlinNoise(this.carControl.transform.position.x * 0.1f, 0f);
             // The eased pitches are kept unscaled; the time scale applies once, to what plays.
             this.Engine01_pitch = Mathf.Lerp(this.Engine01_pitch, Mathf.Clamp(this.carControl.motorInput * 10f, 0.6f, 1.5f), Time.deltaTime);
             this.Engine01.pitch = Time.timeScale * this.Engine01_pitch;
             this.Engine02_pitch = Mathf.Lerp(this.Engine02_pitch, Mathf.Clamp(Mathf.Abs(this.carControl.forwardSpeed / 30f) * this.carControl.motorInput * 1.3f, 0.8f, 1.5f), (1.5f - this.carControl.motorInput) * Time.deltaTime);
-            this.Engine02.pitch = Time.timeScale * single * this.Engine02_pitch;
+            this.Engine02.pitch = Time.timeScale * pitchWobble * this.Engine02_pitch;
             this.Engine02.volume = Mathf.Lerp(this.Engine02.volume, 0.65f * Mathf.Clamp((this.carControl.motorInput - 0.2f) * 2f, 0f, 2f), 6f * Time.deltaTime);
             // Engine01 fades as Engine02 grows; at Engine02 volume 0 it plays at 0.5625.
             this.Engine01.volume = 0.5625f * (1f - this.Engine02.volume);

@@ -86,14 +86,14 @@ public class Cash_or_Bullet_Text : MonoBehaviour
         if (_id == this.id)
         {
             // Bullet-time amounts get an "s" suffix.
-            string str = (this.bullet_time ? "s" : string.Empty);
+            string suffix = (this.bullet_time ? "s" : string.Empty);
             if (this.type == ItemAmountType.AVAILABLE)
             {
                 this.text.text = string.Concat(this.prefix, " ", Score.cash.ToString(), " ", this.icon, this.afix);
             }
             else
             {
-                this.text.text = string.Concat(this.prefix, " ", this.amount.ToString(), str, " ", this.icon, this.afix);
+                this.text.text = string.Concat(this.prefix, " ", this.amount.ToString(), suffix, " ", this.icon, this.afix);
             }
         }
     }

@@ -17,19 +17,19 @@ public class ChangeIntensityToMax : MonoBehaviour
 
     private void Start()
     {
-        string str = "_Color";
+        string colorProperty = "_Color";
         if (this.tint)
         {
-            str = "_TintColor";
+            colorProperty = "_TintColor";
         }
         if (!this.colorChange)
         {
             // Blackness 0.25 gives grey (0.75, 0.75, 0.75) with the set alpha.
-            base.renderer.material.SetColor(str, new Color(1f - this.blackness, 1f - this.blackness, 1f - this.blackness, this.alpha));
+            base.renderer.material.SetColor(colorProperty, new Color(1f - this.blackness, 1f - this.blackness, 1f - this.blackness, this.alpha));
         }
         else
         {
-            base.renderer.material.SetColor(str, this.color);
+            base.renderer.material.SetColor(colorProperty, this.color);
         }
     }
 

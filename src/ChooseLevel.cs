@@ -25,13 +25,9 @@ public class ChooseLevel : MonoBehaviour, IDelegateForButton
 
     public LeaderBoardText leaderBoardText;
 
-    public ChooseLevel()
+    private void OnChooseLevel(Level chosenLevel)
     {
-    }
-
-    private void OnChooseLevel(Level obj)
-    {
-        if (obj == this.level)
+        if (chosenLevel == this.level)
         {
             this.border.marked = true;
         }

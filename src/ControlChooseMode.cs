@@ -26,15 +26,15 @@ public class ControlChooseMode : MenuButton
 
     private void SetMode()
     {
-        string str = "CONTROL: ";
+        string label = "CONTROL: ";
         if (TouchSteering.controlType == ControlType.ACCEL)
         {
-            str = string.Concat(str, "standard tilt");
+            label = string.Concat(label, "standard tilt");
         }
         if (TouchSteering.controlType == ControlType.BUTTONS)
         {
-            str = string.Concat(str, "buttons");
+            label = string.Concat(label, "buttons");
         }
-        base.GetComponent<TextMesh>().text = str;
+        base.GetComponent<TextMesh>().text = label;
     }
 }

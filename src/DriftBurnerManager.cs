@@ -55,7 +55,7 @@ public class DriftBurnerManager : SingletonBehaviour<DriftBurnerManager>, IColle
         bonus = 0;
         // Rewind the dummy cursor so each run walks the spawn points from the start.
         LevelsManager.CurrentLevel.dummies.Reset();
-        for (int seeDriftBurner = 0; seeDriftBurner < LevelsManager.CurrentLevel.DriftBurnerSpootCount; seeDriftBurner++) {
+        for (int i = 0; i < LevelsManager.CurrentLevel.DriftBurnerSpootCount; i++) {
             Generate();
             NewSpootArrow();
         }

@@ -25,9 +25,9 @@ public class EasterManager : SingletonBehaviour<EasterManager> {
       // Picks a random anchor from the season; with no anchors the gameplay pumpkin is hidden
       // instead of left at an old position.
       if (LevelsManager.CurrentSeason.EasterEggAnchor0 != null && LevelsManager.CurrentSeason.EasterEggAnchor0.Length > 0) {
-            var largestAnchor = LevelsManager.CurrentSeason.EasterEggAnchor0[Random.Range(0, LevelsManager.CurrentSeason.EasterEggAnchor0.Length)];
+            var anchor = LevelsManager.CurrentSeason.EasterEggAnchor0[Random.Range(0, LevelsManager.CurrentSeason.EasterEggAnchor0.Length)];
             pumpkinInGameplay.SetActive(true);
-            pumpkinInGameplay.transform.position = largestAnchor.position;
+            pumpkinInGameplay.transform.position = anchor.position;
         } else {
             pumpkinInGameplay.SetActive(false);
         }

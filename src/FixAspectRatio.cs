@@ -18,9 +18,9 @@ public class FixAspectRatio : MonoBehaviour
 	{
 		// Scales startFov against a 16:9 reference aspect; at 16:9 it stays 50, at 4:3 (1.333) it
 		// becomes 50 * (0.5 + 0.5 * 1.333) ≈ 58.3.
-		float num = this.startFov * (0.5f + 0.5f / (Camera.main.aspect / 1.7777778f));
-		this.camera.fieldOfView = num;
-		this.fov = num;
+		float fixedFov = this.startFov * (0.5f + 0.5f / (Camera.main.aspect / 1.7777778f));
+		this.camera.fieldOfView = fixedFov;
+		this.fov = fixedFov;
 	}
 
 	private void Update()

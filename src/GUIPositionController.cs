@@ -16,11 +16,11 @@ public class GUIPositionController : MonoBehaviour {
 		// Without a parent there is nothing to place against, as in UpdateController.
 		if(parent == null)
 			return;
-		var controller2 = parent.transform.position;
+		var position = parent.transform.position;
 		// For this first placement PositionOffset is ignored, so the children's UpdateElement
 		// calls run while this object is exactly one unit along parent.forward.
-		controller2 += parent.transform.forward;
-		transform.position = controller2;
+		position += parent.transform.forward;
+		transform.position = position;
 		
 		var elements = GetComponentsInChildren<HudElementController>();
 		

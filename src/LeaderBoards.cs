@@ -162,10 +162,10 @@ public class LeaderBoards : SingletonBehaviour<LeaderBoards>
 		}
 		bonus += deal_revenue;
 		bonus += record_bonus;
-		int numLevels = GameSettings.NUMBER_OF_TOTAL_GAMEPLAYS;
+		int totalGameplays = GameSettings.NUMBER_OF_TOTAL_GAMEPLAYS;
 		// The first 20 total gameplays use a different cash multiplier; both are applied to the
 		// score divided by 10.
-		if (numLevels < 20)
+		if (totalGameplays < 20)
 			bonus += (int)(ResourcesData.cashMultiply.value * GameplayScore.Value / 10f);		// SCORE
 		else
 			bonus += (int)(ResourcesData.cashMultiply2.value * GameplayScore.Value / 10f);		// SCORE

@@ -40,18 +40,18 @@ public class LevelsManager : SingletonBehaviour<LevelsManager>
 	/// </summary>
 	public void Update_LastSeasonUnlockedField()
 	{
-		int a = 0;
+		int highestId = 0;
 		foreach(Season sesona in seasons)
 		{
 			if(sesona.Availabe)
 			{
-				if(sesona.id > a)
+				if(sesona.id > highestId)
 				{
-					a = sesona.id;
+					highestId = sesona.id;
 				}
 			}
 		}
-		this._LastSeasonUnlocked = a;
+		this._LastSeasonUnlocked = highestId;
 	}
 	/// <summary>
 	/// Index of the first unavailable season after index 0, or -1 if a season marked IsLast is

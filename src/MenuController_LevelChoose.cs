@@ -205,10 +205,10 @@ public class MenuController_LevelChoose : MonoBehaviour
 			// parses and is lower than the local total, the local total replaces it.
 			if (WorldSeasonScore.text != "N/A")
 			{
-				int timeRes = 0;
-				if (int.TryParse(WorldSeasonScore.text, out timeRes))
+				int worldScore = 0;
+				if (int.TryParse(WorldSeasonScore.text, out worldScore))
 				{
-					if (timeRes < CurrentSeason.TotalScore)
+					if (worldScore < CurrentSeason.TotalScore)
 					{
 						WorldSeasonScore.text = CurrentSeason.TotalScore.ToString();
 					}
@@ -220,10 +220,10 @@ public class MenuController_LevelChoose : MonoBehaviour
 
 		if (WorldTotalScore.text != "N/A")
 		{
-			int timeRes = 0;
-			if (int.TryParse(WorldTotalScore.text, out timeRes))
+			int worldScore = 0;
+			if (int.TryParse(WorldTotalScore.text, out worldScore))
 			{
-				if (timeRes < Score.score)
+				if (worldScore < Score.score)
 				{
 					WorldTotalScore.text = Score.score.ToString();
 				}

@@ -88,11 +88,11 @@ public class MoreGamesFunkyButton : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs when the more-games download finishes; state is whether it succeeded.
+    /// Runs when the more-games download finishes; success is whether it succeeded.
     /// </summary>
-    private void OnDownloadedAction(bool state)
+    private void OnDownloadedAction(bool success)
     {
-        if(!state)
+        if(!success)
         {
 			// On failure the button is hidden only when the feature is off or too few sessions
 			// have passed; otherwise it keeps its state.

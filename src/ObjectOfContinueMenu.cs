@@ -70,13 +70,13 @@ public class ObjectOfContinueMenu : MonoBehaviour {
             // Every season with a new qualification is consumed, not just the first. The last one
             // found is kept.
             SingletonBehaviour<LevelsManager>.Instance.seasons.ForEach(
-                delegate(Season obj)
+                delegate(Season season)
 
                     {
-                        if (obj.NewQualification)
+                        if (season.NewQualification)
                             {
-                                    obj.ConsumeNotification_Qualification();
-                                    _SeasonQualificated = obj;
+                                    season.ConsumeNotification_Qualification();
+                                    _SeasonQualificated = season;
                             }
                     }
 

@@ -99,12 +99,12 @@ public class TalvemexInputManager : MonoBehaviour
 	{
 		// The z value does not affect ScreenPointToRay's ray.
 		position.z = 10f;
-		var touchableArray = this.FindTouchable(position);
-		foreach (var item in touchableArray)
+		var touchables = this.FindTouchable(position);
+		foreach (var touchable in touchables)
 		{
-			if (!item.Locked)
+			if (!touchable.Locked)
 			{
-				item.OnTouch(position);
+				touchable.OnTouch(position);
 				this.OnItemClicked();
 			}
 			else
@@ -116,12 +116,12 @@ public class TalvemexInputManager : MonoBehaviour
 
 	private void UpdateTouchEnd(Vector3 position)
 	{
-		var touchableArray = this.FindTouchable(position);
-		foreach (var item in touchableArray)
+		var touchables = this.FindTouchable(position);
+		foreach (var touchable in touchables)
 		{
-			if (!item.Locked)
+			if (!touchable.Locked)
 			{
-				item.OnTouchEnd();
+				touchable.OnTouchEnd();
 				this.OnItemClicked();
 			}
 			else
@@ -133,20 +133,20 @@ public class TalvemexInputManager : MonoBehaviour
 
 	private void UpdateHold(Vector3 position)
 	{
-		var touchableArray = this.FindTouchable(position);
-		foreach (var item in touchableArray)
+		var touchables = this.FindTouchable(position);
+		foreach (var touchable in touchables)
 		{
-			if (!item.Locked)
+			if (!touchable.Locked)
 			{
-				item.OnHold(position);
+				touchable.OnHold(position);
 			}
 		}
 	}
 
 	private void UpdateInput()
 	{
-		var touchArray = Input.touches;
-		foreach (var touch in touchArray)
+		var touches = Input.touches;
+		foreach (var touch in touches)
 		{
 			if (touch.phase == TouchPhase.Began)
 			{
@@ -185,10 +185,10 @@ public class TalvemexInputManager : MonoBehaviour
 	{
 		var x = endSwipePosition.x;
 		var y = endSwipePosition.y;
-		var localX = this.begSwipePosition.x;
-		var localY = this.begSwipePosition.y;
-		var swipeX = x - localX;
-		var swipeY = y - localY;
+		var begX = this.begSwipePosition.x;
+		var begY = this.begSwipePosition.y;
+		var swipeX = x - begX;
+		var swipeY = y - begY;
 		// Thresholds are in pixels; a diagonal swipe past both fires two events.
 		if (Mathf.Abs(swipeX) >= this.swipeTreshholdX)
 		{
@@ -223,7 +223,7 @@ public class TalvemexInputManager : MonoBehaviour
 	private Touchable[] FindTouchable(Vector3 position)
 	{
 		Touchable touchable = null;
-		Touchable[] array = null;
+		Touchable[] touchables = null;
 		// The first camera whose ray hits wins; the result is empty when nothing hits or there are
 		// no cameras (null for an empty camera array).
 		foreach (var camera in this.cameras)
@@ -232,18 +232,18 @@ public class TalvemexInputManager : MonoBehaviour
 			var hit = new RaycastHit();
 			if (Physics.Raycast(ray, out hit, 500f, this.layermask))
 			{
-				array = new Touchable[1];
-				var obj2 = hit.transform.gameObject;
+				touchables = new Touchable[1];
+				var hitObject = hit.transform.gameObject;
 				// A hit object without Touchable throws on the next line; the layer mask must only
 				// take touchables.
-				touchable = obj2.GetComponent<Touchable>();
-				array[0] = touchable;
+				touchable = hitObject.GetComponent<Touchable>();
+				touchables[0] = touchable;
 				touchable.point = hit.point;
-				return array;
+				return touchables;
 			}
-			array = new Touchable[0];
+			touchables = new Touchable[0];
 		}
-		return array;
+		return touchables;
 	}
 
 	public static bool ItemsLocked

@@ -6,18 +6,18 @@ namespace Stuff
 	{
 		public static GameObject CopyObjectAsMeshRenderer(GameObject obj)
 		{
-			var obj2 = new GameObject(obj.name + "copy");
-			obj2.transform.parent = obj.transform.parent;
-			obj2.transform.localPosition = obj.transform.localPosition;
-			obj2.transform.localRotation = obj.transform.localRotation;
-			obj2.transform.localScale = obj.transform.localScale;
-			obj2.AddComponent<MeshFilter>();
+			var copy = new GameObject(obj.name + "copy");
+			copy.transform.parent = obj.transform.parent;
+			copy.transform.localPosition = obj.transform.localPosition;
+			copy.transform.localRotation = obj.transform.localRotation;
+			copy.transform.localScale = obj.transform.localScale;
+			copy.AddComponent<MeshFilter>();
 			// Reading mesh and material here gives per-object instances in Unity, not the shared
 			// assets.
-			obj2.GetComponent<MeshFilter>().mesh = obj.GetComponent<MeshFilter>().mesh;
-			obj2.AddComponent<MeshRenderer>();
-			obj2.GetComponent<MeshRenderer>().renderer.material = obj.GetComponent<MeshRenderer>().renderer.material;
-			return obj2;
+			copy.GetComponent<MeshFilter>().mesh = obj.GetComponent<MeshFilter>().mesh;
+			copy.AddComponent<MeshRenderer>();
+			copy.GetComponent<MeshRenderer>().renderer.material = obj.GetComponent<MeshRenderer>().renderer.material;
+			return copy;
 		}
 	}
 }

@@ -18,8 +18,8 @@ namespace Stuff
 				return list;
 			}
 			var type = typeof(T);
-			var fieldInfoArray = typeof(S).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-			foreach (var info in fieldInfoArray)
+			var fields = typeof(S).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+			foreach (var info in fields)
 			{
 				if (info.FieldType == type)
 				{

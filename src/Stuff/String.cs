@@ -8,12 +8,12 @@ namespace Stuff
 	{
 		public static void ParseValueAndCurrency(string s, out string currency, out double val)
 		{
-			double num;
+			double parsed;
 			// Currency is everything except digits and dots; value is the digits and dots alone.
 			// "$1.5" gives "$" and 1.5; unparsable text gives 0.
 			currency = Regex.Replace(s, "[0-9.]", string.Empty);
-			double.TryParse(Regex.Replace(s, "[^0-9.]", string.Empty), out num);
-			val = num;
+			double.TryParse(Regex.Replace(s, "[^0-9.]", string.Empty), out parsed);
+			val = parsed;
 		}
 	}
 }

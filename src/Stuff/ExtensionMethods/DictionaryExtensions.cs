@@ -14,11 +14,11 @@ namespace Stuff.ExtensionMethods
 			{
 				return;
 			}
-			foreach (var current in collection)
+			foreach (var entry in collection)
 			{
-				if (!source.ContainsKey(current.Key))
+				if (!source.ContainsKey(entry.Key))
 				{
-					source.Add(current.Key, current.Value);
+					source.Add(entry.Key, entry.Value);
 				}
 			}
 		}
