@@ -121,7 +121,7 @@ public class Level : MonoBehaviour,System.IComparable<Level>
 			bool seasonAvailable = season.Availabe;
 			if (!seasonAvailable)
 				return false;
-			// In MAIN every unlocked season's level is available; other modes also need
+			// In TIME_ATACK every unlocked season's level is available; other modes also need
 			// AvailableFreeRide.
 			if (GameplayManager.Instance.type == GameplayManager.GameplayMode.TIME_ATACK)
 				return true;
