@@ -7,8 +7,6 @@ namespace UnityEngine
 {
     public class Shader : Object
     {
-        public Shader() { }
-
         /// <summary>Any name gives a shader object of that name (there are no shader assets here).</summary>
         public static Shader Find(string name)
         {
@@ -113,8 +111,6 @@ namespace UnityEngine
         private Color[] m_Colors = new Color[0];
         private int[] m_Triangles = new int[0];
         private Bounds m_Bounds;
-
-        public Mesh() { }
 
         private static T[] Copy<T>(T[] a) { return a == null ? new T[0] : (T[])a.Clone(); }
 
