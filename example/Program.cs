@@ -1,6 +1,6 @@
 // The host: registers the two scenes the scripts name, loads the loading scene, runs frames until
-// the main menu is up, then performs the player's actions given as arguments (DESIGN.md, "The
-// host"). It holds no game logic: it builds scenes, feeds input and prints.
+// the main menu is up, then performs the player's actions given as arguments. It holds no game
+// logic: it builds scenes, feeds input and prints.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -88,7 +88,7 @@ public static class Program
 		}
 	}
 
-	static int Seconds(string s)
+	static int SecondsToFrames(string s)
 	{
 		float seconds = float.Parse(s, Inv);
 		return Mathf.Max(1, Mathf.RoundToInt(seconds * FramesPerSecond));
@@ -106,22 +106,22 @@ public static class Program
 					Touch(Arg(parts, 1), 0);
 					break;
 				case "hold":
-					Touch(Arg(parts, 1), parts.Length > 2 ? Seconds(parts[2]) : FramesPerSecond);
+					Touch(Arg(parts, 1), parts.Length > 2 ? SecondsToFrames(parts[2]) : FramesPerSecond);
 					break;
 				case "key":
-					Key(Arg(parts, 1), parts.Length > 2 ? Seconds(parts[2]) : 1);
+					Key(Arg(parts, 1), parts.Length > 2 ? SecondsToFrames(parts[2]) : 1);
 					break;
 				case "tilt":
 					// tilt:X:0 leaves the device tilted (for the following actions) until the next tilt.
 					bool keep = parts.Length > 2 && float.Parse(parts[2], Inv) <= 0f;
-					Tilt(float.Parse(Arg(parts, 1), Inv), keep ? 0 : parts.Length > 2 ? Seconds(parts[2]) : FramesPerSecond);
+					Tilt(float.Parse(Arg(parts, 1), Inv), keep ? 0 : parts.Length > 2 ? SecondsToFrames(parts[2]) : FramesPerSecond);
 					break;
 				case "type":
 					Host.TypeText(action.Substring("type:".Length));
 					Frames(SettleFrames / 2);
 					break;
 				case "wait":
-					Frames(Seconds(Arg(parts, 1)));
+					Frames(SecondsToFrames(Arg(parts, 1)));
 					break;
 				case "screen":
 					Screen();

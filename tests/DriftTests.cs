@@ -1,7 +1,7 @@
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Job 3's scoring: a drift scores on the HUD and the summary and the best round is the one
+/// <summary>Scoring: a drift scores on the HUD and the summary and the best round is the one
 /// submitted; on the Drift Parking level a stop in the spot after a drift pays the parking bonus.</summary>
 public class DriftTests
 {

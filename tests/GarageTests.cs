@@ -3,7 +3,7 @@ using System.Globalization;
 using System.Text.RegularExpressions;
 using Xunit;
 
-/// <summary>Jobs 9 (garage) and 10 (buying), and the rules they rest on: refused purchases, the
+/// <summary>The garage and buying, and the rules they rest on: refused purchases, the
 /// choices kept per car, locked items never kept as the choice, the stats' bounds and reset.</summary>
 public class GarageTests
 {

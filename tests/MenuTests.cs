@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-/// <summary>Jobs 11 (options), 15 (back key, notifications, quit), 16 (edit mode), 17 (dev panel).</summary>
+/// <summary>The options, the back key, notifications and quit, the edit mode and the dev panel.</summary>
 public class MenuTests
 {
 	/// <summary>The part of the output after the last occurrence of a line.</summary>
@@ -23,7 +23,7 @@ public class MenuTests
 		return states.ToArray();
 	}
 
-	/// <summary>Job 11: each option shows its change at once; a second start keeps them all.</summary>
+	/// <summary>Options: each option shows its change at once; a second start keeps them all.</summary>
 	[Fact]
 	public void OptionsShowAtOnceAndAreKept()
 	{
@@ -60,7 +60,7 @@ public class MenuTests
 	}
 
 	/// <summary>
-	/// Job 15: back on the main menu opens the exit notification (a second back while it is open does
+	/// Back on the main menu opens the exit notification (a second back while it is open does
 	/// nothing), NO closes it, back in a screen presses its BACK, the BACK buttons move between
 	/// screens, and YES quits: nothing runs after it.
 	/// </summary>
@@ -96,7 +96,7 @@ public class MenuTests
 		Assert.Equal(new[] { "False" }, States(output, "ExitWindow"));
 	}
 
-	/// <summary>Job 16: in edit mode LevelsManager names the levels "@id"; previews refresh; nothing plays.</summary>
+	/// <summary>In edit mode LevelsManager names the levels "@id"; previews refresh; nothing plays.</summary>
 	[Fact]
 	public void EditModeNamesLevelsAndRefreshesPreviews()
 	{
@@ -108,7 +108,7 @@ public class MenuTests
 		Assert.DoesNotContain("Flurry: session started", output);
 	}
 
-	/// <summary>Job 17: the dev panel unlocks the seasons, shares the app, reports the achievements again and hides.</summary>
+	/// <summary>The dev panel unlocks the seasons, shares the app, reports the achievements again and hides.</summary>
 	[Fact]
 	public void DevPanelUnlocksSharesReportsAndHides()
 	{
@@ -128,7 +128,7 @@ public class MenuTests
 	[Collection("in-process")]
 	public class InThisProcess
 	{
-		/// <summary>Job 11: from forced ultra back to auto, the ultra particles go.</summary>
+		/// <summary>Graphics: from forced ultra back to auto, the ultra particles go.</summary>
 		[Fact]
 		public void GraphicsBackToAutoAfterUltraDropsTheUltraParticles()
 		{

@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 3, 4, 6, 7: the timed drift round, the tutorial, pause, bullet time and extra
+/// <summary>The timed drift round, the tutorial, pause, bullet time and extra
 /// time; then the rules they rest on (LeaderBoards.SaveNewScore, the interstitial rounds, pause and
 /// time scale, bullet time, CarMain.SendInput).</summary>
 [Collection("in-process")]

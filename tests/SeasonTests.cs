@@ -3,7 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 2 (level select), 5 (free ride) and 8 (seasons unlock), played by a returning player
+/// <summary>The level select, free ride and the seasons' unlock, played by a returning player
 /// whose earlier progress is in the PlayerPrefs file (best scores, rounds played, cash).</summary>
 public class SeasonTests
 {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-/// <summary>Jobs 12 (Facebook), 13 (leaderboards and achievements), 14 (videos and more games) on
+/// <summary>Facebook, leaderboards and achievements, videos and more games on
 /// the stand-in services; then the rules they rest on: an achievement unlocks and is reported once
 /// and stays unlocked, and every fifth counted video pays the bonus.</summary>
 public class ServicesTests
@@ -14,7 +14,7 @@ public class ServicesTests
 		return output.Split(s).Length - 1;
 	}
 
-	/// <summary>Job 12: log in, the friends panel, both shares paid, a screenshot posted with its typed
+	/// <summary>Facebook: log in, the friends panel, both shares paid, a screenshot posted with its typed
 	/// caption and a second one cancelled (the share button is not there before a photo).</summary>
 	[Fact]
 	public void FacebookLogInSharesAndScreenshotPostedOrCancelled()
@@ -46,7 +46,7 @@ public class ServicesTests
 		Assert.Contains("text: CashText = CASH: 1200 ", screens[6]);
 	}
 
-	/// <summary>Job 12's friends leaderboard: the store's other users are the friends, best first after
+	/// <summary>The Facebook friends leaderboard: the store's other users are the friends, best first after
 	/// the player, a page of slots at a time; the pages stop at both ends.</summary>
 	[Fact]
 	public void FriendsLeaderboardShowsThePlayerThenPagesThroughTheFriends()
@@ -69,7 +69,7 @@ public class ServicesTests
 		Assert.Contains("local_user\tPlayer\t0", File.ReadAllText(Path.Combine(folder, "facebook.scores")));
 	}
 
-	/// <summary>Job 13: a round submits its scores, the world scores show on the level select, garage
+	/// <summary>Leaderboards and achievements: a round submits its scores, the world scores show on the level select, garage
 	/// and shop visits unlock their achievements, the leaderboards and achievements screens open.</summary>
 	[Fact]
 	public void ScoresComeBackToTheLevelSelectAndAchievementsScreensOpen()
@@ -87,7 +87,7 @@ public class ServicesTests
 		Assert.Contains("achievements unlocked (2)\n  GarageVisited\n  ShopVisited", output.Replace("\r", ""));
 	}
 
-	/// <summary>Job 14: after two rounds with a low bullet-time stock the video offers show; watching
+	/// <summary>Videos and more games: after two rounds with a low bullet-time stock the video offers show; watching
 	/// pays 500 then 300 cash and fills the stock, a watched offer is gone; after a round the next
 	/// start's more-games button opens its link.</summary>
 	[Fact]

@@ -1,6 +1,6 @@
 using Xunit;
 
-/// <summary>Job 1: the loading scene loads "main", the main menu shows cash and total score, and a
+/// <summary>Starting the game: the loading scene loads "main", the main menu shows cash and total score, and a
 /// second start keeps the first one's progress.</summary>
 public class StartTests
 {
